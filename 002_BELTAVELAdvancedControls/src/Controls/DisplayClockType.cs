@@ -1,0 +1,9 @@
+namespace BELTAVEL.AdvancedControls.Controls
+{
+    public enum DisplayClockType
+    {
+        Both,
+        Local,
+        GMT,
+    }
+}

@@ -1,0 +1,8 @@
+namespace BELTAVEL.Data
+{
+   public enum CommunicationsType
+   {
+      Serial,
+      Ethernet
+   }
+}

@@ -1,0 +1,10 @@
+namespace BELTAVEL.Data
+{
+   public enum CoordinateType
+   {
+      Beam,
+      Instrument,
+      Ship,
+      Earth
+   }
+}

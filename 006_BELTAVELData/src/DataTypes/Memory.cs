@@ -1,0 +1,12 @@
+using System;
+using BELTAVEL.Data.PDDriver;
+
+namespace BELTAVEL.Data.DataTypes
+{
+  public class Memory
+  {
+    public Memory()
+    {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace BELTAVEL.Data.DataTypes
+{
+  public class OADate
+  {
+    public OADate()
+    {
+    }
+  }
+}

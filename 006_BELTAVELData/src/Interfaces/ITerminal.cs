@@ -1,0 +1,7 @@
+namespace BELTAVEL.Data.Interfaces
+{
+    public interface ITerminal
+    {
+        bool Silent { get; set; }
+    }
+}

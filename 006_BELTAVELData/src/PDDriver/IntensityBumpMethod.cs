@@ -1,0 +1,12 @@
+namespace BELTAVEL.Data.PDDriver
+{
+    /// <summary>
+    /// Intensity bump method options
+    /// </summary>
+    public enum IntensityBumpMethod
+    {
+        Slant,
+        Vertical,
+        Both
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+
+namespace BELTAVEL.Data.PDDriver
+{
+    public class NmeaData
+    {
+        private readonly byte[] _data;
+        private readonly int _offset;
+        private readonly int _size;
+        private int _index;
+
+        public NmeaData(byte[] data, int offset, int size)
+        {
+            _data = data;
+            _size = size;
+            _offset = offset;
+        }
+
+        public int Size
+        {
+            get { return _size; }
+        }
+
+        public uint NmeaId
+        {
+            get
+            {
+                _index = _offset + 2;
+                return BitConverter.ToUInt16(_data, _index);
+            }
+        }
+
+        public uint MessageSize
+        {
+            get
+            {
+                _index = _offset + 4;
+                return BitConverter.ToUInt16(_data, _index);
+            }
+        }
+
+        public double DeltaTime
+        {
+            get
+            {
+                _index = _offset + 6;
+                return BitConverter.ToDouble(_data, _index);
+            }
+        }
+    }
+}

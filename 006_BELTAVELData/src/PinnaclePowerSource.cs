@@ -1,0 +1,9 @@
+namespace BELTAVEL.Data
+{
+   public enum PinnaclePowerSource
+   {
+      Alkaline,
+      Lithium,
+      DeckBox
+   }
+}
