@@ -30,7 +30,6 @@ using BELTAVEL.Controls.Common;
 using BELTAVEL.Controls.Custom;
 using BELTAVEL.Data.DataTypes;
 using BELTAVEL.Data.PDDriver;
-using BELTAVEL.Graphics;
 using BELTAVEL.Images;
 using GalviTix.Controls;
 using GalviTix.PNIPrimeCompass.Controls;
@@ -1147,7 +1146,7 @@ namespace GalviTix
       if (session != null && session.Port.IsOpen())
       {
         AdcpType iType = new AdcpCommunicator(session.Port).QueryInstrumentFamily(false);
-        if (iType == AdcpType.Sentinel_V_PNI)
+        if (iType == AdcpType.SentinelV)
         {
           var calForm = new CompassCalForm(session.Port);
           calForm.ShowDialog();
@@ -1577,7 +1576,7 @@ namespace GalviTix
         // An unknown type means the instrument did not answer, and the update stops before any
         // file is chosen.
         AdcpType iType = new AdcpCommunicator(session.Port).GetAdcpType(2, ref responseCode, false);
-        if (iType == AdcpType.AdcpTypeUnknown)
+        if (iType == AdcpType.Unknown)
         {
           MessageBoxEx.Error("Firmware update failed - cannot connect");
           return;
@@ -1593,7 +1592,7 @@ namespace GalviTix
         { 
           AdcpType.Workhorse
           , AdcpType.HADCP
-          , AdcpType.BroadBand
+          , AdcpType.Broadband
           , AdcpType.DSP
           , AdcpType.StreamPro
           , AdcpType.Explorer_HADCP

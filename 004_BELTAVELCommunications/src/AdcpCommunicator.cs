@@ -137,7 +137,7 @@ namespace BELTAVEL.Communications
                     adcpType = BELTAVEL.Data.DataTypes.AdcpType.ChannelMaster;
 
                 else if (response.Contains("DVS"))
-                    adcpType = BELTAVEL.Data.DataTypes.AdcpType.DVS;
+                    adcpType = BELTAVEL.Data.DataTypes.AdcpType.Dvs;
 
                 else if (response.Contains("PATHFINDER"))
                     adcpType = BELTAVEL.Data.DataTypes.AdcpType.Pathfinder;
@@ -152,7 +152,7 @@ namespace BELTAVEL.Communications
                     adcpType = BELTAVEL.Data.DataTypes.AdcpType.Tasman;
 
                 else if (response.Contains("DVL"))
-                    adcpType = BELTAVEL.Data.DataTypes.AdcpType.Dvl;
+                    adcpType = BELTAVEL.Data.DataTypes.AdcpType.DVL;
 
             }
 
@@ -166,10 +166,10 @@ namespace BELTAVEL.Communications
             if (response.Length > 0)
             {
                 if (response.ToUpper().Contains("W2"))
-                    adcpType = BELTAVEL.Data.DataTypes.AdcpType.BootloaderW2;
+                    adcpType = BELTAVEL.Data.DataTypes.AdcpType.WorkhorseBootloader;
 
                 else if (response.ToUpper().Contains("NGSP"))
-                    adcpType = BELTAVEL.Data.DataTypes.AdcpType.BootloaderNGSP;
+                    adcpType = BELTAVEL.Data.DataTypes.AdcpType.NGSPBootloader;
             }
 
             return adcpType;
@@ -197,7 +197,7 @@ namespace BELTAVEL.Communications
                 System.Threading.Thread.Sleep(500);
 
                 //Either send both the software break then hw break or just do one
-                if (Port.PortType == PortType.Serial && both)
+                if (Port.PortType == PortType.BELTAVEL_Serial && both)
                     resp = SendBothBreaksAndWait();
                 else
                 {
@@ -239,7 +239,7 @@ namespace BELTAVEL.Communications
                 System.Threading.Thread.Sleep(500);
                 
                 //Either send both the software break then hw break or just do one
-                if (Port.PortType == PortType.Serial && both)
+                if (Port.PortType == PortType.BELTAVEL_Serial && both)
                     resp = SendBothBreaksAndWait();
                 else
                 {
@@ -280,7 +280,7 @@ namespace BELTAVEL.Communications
                 instType == AdcpType.Pathfinder ||
                 instType == AdcpType.Tasman ||
                 instType == AdcpType.Pioneer ||
-                instType == AdcpType.Dvl)
+                instType == AdcpType.DVL)
             {
                 name = GetCommandValue("MN");
             }
@@ -935,7 +935,7 @@ namespace BELTAVEL.Communications
                 adcpType == BELTAVEL.Data.DataTypes.AdcpType.Tasman ||
                 adcpType == BELTAVEL.Data.DataTypes.AdcpType.SentinelV ||
                 adcpType == BELTAVEL.Data.DataTypes.AdcpType.ChannelMaster ||
-                adcpType == BELTAVEL.Data.DataTypes.AdcpType.Dvl)
+                adcpType == BELTAVEL.Data.DataTypes.AdcpType.DVL)
             {
                 string resp = SendCommand(CommandPS0, CommandTimeoutMilliseconds * 10);
 
@@ -1224,7 +1224,7 @@ namespace BELTAVEL.Communications
                 instType == AdcpType.Pioneer ||
                 instType == AdcpType.RiverPro ||
                 instType == AdcpType.Tasman ||
-                instType == AdcpType.Dvl)
+                instType == AdcpType.DVL)
             {
                 SendCommand("MM", 20000);
 
@@ -1385,7 +1385,7 @@ namespace BELTAVEL.Communications
                 instType == BELTAVEL.Data.DataTypes.AdcpType.Pioneer ||
                 instType == BELTAVEL.Data.DataTypes.AdcpType.RiverPro ||
                 instType == BELTAVEL.Data.DataTypes.AdcpType.Tasman ||
-                instType == BELTAVEL.Data.DataTypes.AdcpType.Dvl)
+                instType == BELTAVEL.Data.DataTypes.AdcpType.DVL)
             {
                 SendCommand("MY"); // No echo or recedipt of anything in response
                 Port.ResponseSize = 0;
@@ -1905,11 +1905,11 @@ namespace BELTAVEL.Communications
                     //Set the broadcast type from the destination address
                     if (udpParams.DestinationIp == "0.0.0.0" ||
                         udpParams.DestinationIp == ethPort.IPAddress.ToString())
-                        udpParams.Broadcast = BroadcastType.None;
+                        udpParams.Broadcast = BroadcastType.PeerToPeer;
                     else if (udpParams.DestinationIp == "255.255.255.255")
-                        udpParams.Broadcast = BroadcastType.Auto;
+                        udpParams.Broadcast = BroadcastType.BroadcastAuto;
                     else
-                        udpParams.Broadcast = BroadcastType.Manual;
+                        udpParams.Broadcast = BroadcastType.BroadcastManual;
                     
                     return;
                 }
@@ -1922,11 +1922,11 @@ namespace BELTAVEL.Communications
                 {
                     if (resp.Contains("Automatic Broadcast IP Detection: Enabled"))
                     {
-                        udpParams.Broadcast = BroadcastType.Auto;
+                        udpParams.Broadcast = BroadcastType.BroadcastAuto;
                     }
                     else // Manual
                     {
-                        udpParams.Broadcast = BroadcastType.Manual;
+                        udpParams.Broadcast = BroadcastType.BroadcastManual;
                         string subStr = "Broadcast IP(Manually Set):";
                         int index = resp.IndexOf(subStr);
                         subStr = resp.Substring(index + subStr.Length);
@@ -1936,11 +1936,11 @@ namespace BELTAVEL.Communications
                 }
                 else // Disabled
                 {
-                    udpParams.Broadcast = BroadcastType.None;
+                    udpParams.Broadcast = BroadcastType.PeerToPeer;
                 }
 
                 // IP Address
-                if (udpParams.Broadcast == BroadcastType.None)
+                if (udpParams.Broadcast == BroadcastType.PeerToPeer)
                 {
                     resp = GetCommandValue("CN2");
                     if (resp.Length >= 4)
@@ -2004,19 +2004,19 @@ namespace BELTAVEL.Communications
 
             switch (udpParams.Broadcast)
             {
-                case BroadcastType.None:
+                case BroadcastType.PeerToPeer:
                     _port.Write("N");  // No Broadcast
                     System.Threading.Thread.Sleep(100);
                     SendCommand("CN3");  // IP Address Setup
                     System.Threading.Thread.Sleep(100);
                     SendCommand(udpParams.DestinationIp, CommandTimeoutMilliseconds); // Send IP Address
                     break;
-                case BroadcastType.Auto:
+                case BroadcastType.BroadcastAuto:
                     _port.Write("Y");  // Broadcast Enabled
                     System.Threading.Thread.Sleep(100);
                     SendCommand("Y", CommandTimeoutMilliseconds); // Automatic IP Address
                     break;
-                case BroadcastType.Manual:
+                case BroadcastType.BroadcastManual:
                     _port.Write("Y");  // Broadcast Enabled
                     System.Threading.Thread.Sleep(100);
                     _port.Write("N");  // Automatic IP Address

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace BELTAVEL.Data {
+    using CommonStrings = BELTAVEL.CommonStrings.CommonStrings;
     public class Options
     {
         #region Declaration
@@ -262,7 +263,7 @@ namespace BELTAVEL.Data {
                 if (majorFw != 0)
                     type = AdcpHelper.GetAdcpType(majorFw, 5);
 
-                if (type == AdcpType.SentinelVOriginal)
+                if (type == AdcpType.SentinelV)
                 {
                     var name = "Sentinel V";
                     if (frequency >= 900)

@@ -39,7 +39,7 @@ namespace GalviTix.Controls
             this.terminalControl.AutoSize = true;
             this.terminalControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.terminalControl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(118)))), ((int)(((byte)(192)))));
-            this.terminalControl.BreakType = BELTAVEL.Communications.BreakType.Hard;
+            this.terminalControl.BreakType = BELTAVEL.Communications.BreakType.HardwareBreak;
             this.terminalControl.CommandManager = null;
             this.terminalControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.terminalControl.EchoChars = false;

@@ -553,7 +553,7 @@ namespace GalviTix.Controls
         {
             if ((_session != null) && (_session.Port != null) && (_session.Port.IsOpen()))
             {
-                if (_session.Port.PortType == PortType.Ethernet)
+                if (_session.Port.PortType == PortType.BELTAVEL_Ethernet)
                 {
                     DateTime now = DateTime.Now;
                     TimeSpan span = now - _session.LastActivity;

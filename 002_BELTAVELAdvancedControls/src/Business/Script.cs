@@ -237,7 +237,7 @@ namespace BELTAVEL.AdvancedControls.Business
         /// <param name="command"></param>
         private void ExecuteC(string command)
         {
-            if (_port == null || _port.PortType != PortType.Serial)
+            if (_port == null || _port.PortType != PortType.BELTAVEL_Serial)
             {
                 return;
             }
@@ -329,7 +329,7 @@ namespace BELTAVEL.AdvancedControls.Business
         /// <param name="cmd"></param>
         private void ChangePort(string cmd)
         {
-            if (_port == null || _port.PortType != PortType.Serial)
+            if (_port == null || _port.PortType != PortType.BELTAVEL_Serial)
             {
                 return;
             }

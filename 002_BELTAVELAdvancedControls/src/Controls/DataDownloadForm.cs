@@ -12,12 +12,13 @@ using System.Drawing;
 
 using BELTAVEL.CommonStrings;
 using BELTAVEL.Communications;
-using BELTAVEL.Controls.Repository;
 using BELTAVEL.Controls.Common;
 using System.Timers;
 
 namespace BELTAVEL.AdvancedControls.Controls
 {
+    using CommonStrings = BELTAVEL.CommonStrings.CommonStrings;
+
     /// <summary>
     /// This class is a container for the DataDownloadProgress control, which
     /// handles the recorder data downloading process.

@@ -105,7 +105,7 @@ namespace BELTAVEL.AdvancedControls.Controls
         {
             if (this.Port != null)
             {
-                _instType = AdcpType.UNKNOWN;
+                _instType = AdcpType.Unknown;
                 // _adcp is created only here. The Port setter always runs this method, so a
                 // non-null Port means _adcp was built on that port and the download methods can
                 // use it.

@@ -251,7 +251,7 @@ namespace BELTAVEL.AdvancedControls.Controls
 
             // Each entry is a serialized settings string; after decoding, items 1 to 3 are read as
             // address, port and protocol.
-            List<string> portList = PortManager.GetRecentPortCollectionFromMRU(PortType.EtherPort);
+            List<string> portList = PortManager.GetRecentPortCollectionFromMRU(PortType.BELTAVEL_Ethernet);
 
             comboBoxAddress.SuspendLayout();
             comboBoxPort.SuspendLayout();

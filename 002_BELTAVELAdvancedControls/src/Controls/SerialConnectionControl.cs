@@ -175,7 +175,7 @@ namespace BELTAVEL.AdvancedControls.Controls
 
             // Only the most recent serial entry is used; after decoding, element 1 is the port
             // name and element 2 the baud text.
-            List<string> recentPorts = PortManager.GetRecentPortCollectionFromMRU(PortType.SerialPort);
+            List<string> recentPorts = PortManager.GetRecentPortCollectionFromMRU(PortType.BELTAVEL_Serial);
             if (recentPorts.Count > 0)
             {
                 List<string> recentPort = new List<string>();

@@ -115,7 +115,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
             _port.StatusChanged += OnPortStatusChanged;
             _port.DataReceived += OnDataReceived;
 
-            hardBreakToolStripMenuItem.Enabled = _port.PortType == PortType.Serial;
+            hardBreakToolStripMenuItem.Enabled = _port.PortType == PortType.BELTAVEL_Serial;
           }
         }
       }
@@ -159,15 +159,15 @@ namespace BELTAVEL.AdvancedControls.Controls {
         if (Port != null)
           return Port.BreakType;
         else
-          return BreakType.Soft;
+          return BreakType.SoftwareBreak;
       }
       set {
         if (Port == null)
           return;
 
         Port.BreakType = value;
-        softBreakToolStripMenuItem.Checked = (value == BreakType.Soft);
-        hardBreakToolStripMenuItem.Checked = (value == BreakType.Hard);
+        softBreakToolStripMenuItem.Checked = (value == BreakType.SoftwareBreak);
+        hardBreakToolStripMenuItem.Checked = (value == BreakType.HardwareBreak);
       }
     }
 
@@ -655,7 +655,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
     /// </summary>
     private void SendHardBreak() {
       OnStopScript();
-      BreakType = BreakType.Hard;
+      BreakType = BreakType.HardwareBreak;
 
       if ((Port != null) && Port.IsOpen())
         Port.SendBreak(500);
@@ -675,7 +675,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
     /// </summary>
     private void SendSoftBreak() {
       OnStopScript();
-      BreakType = BreakType.Soft;
+      BreakType = BreakType.SoftwareBreak;
 
       if ((Port != null) && Port.IsOpen()) {
         string cmd = "===";
@@ -754,7 +754,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
     /// is sent because the open-port check fails.
     /// </summary>
     private void toolStripSplitButtonBreak_ButtonClick(object sender, EventArgs e) {
-      if (BreakType == BreakType.Soft)
+      if (BreakType == BreakType.SoftwareBreak)
         SendSoftBreak();
       else
         SendHardBreak();

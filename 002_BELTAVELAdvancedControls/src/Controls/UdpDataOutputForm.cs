@@ -18,6 +18,8 @@ using BELTAVEL.Controls.Common;
 
 namespace BELTAVEL.AdvancedControls.Controls
 {
+    using CommonStrings = BELTAVEL.CommonStrings.CommonStrings;
+
     /// <summary>
     /// Dialog to select whether to use point to point or broadcast, and manual or automatic
     /// </summary>
@@ -111,7 +113,7 @@ namespace BELTAVEL.AdvancedControls.Controls
         {
             // Only an IP port has a local address to show; any other port type gives the label an
             // empty string.
-            if (_port.PortType == PortType.IP)
+            if (_port.PortType == PortType.BELTAVEL_Ethernet)
             {
                 BELTAVELEthernetPort ethPort = (BELTAVELEthernetPort)_port;
                 return ethPort.LocalIP();

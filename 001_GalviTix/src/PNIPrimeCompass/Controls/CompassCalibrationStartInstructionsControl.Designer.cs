@@ -6,7 +6,6 @@ namespace GalviTix.PNIPrimeCompass.Controls
     using System.Windows.Forms;
 
     using BELTAVEL.AdvancedControls;
-    using BELTAVEL.Graphics.Properties;
 
     partial class CompassCalibrationStartInstructionsControl
     {

@@ -12,7 +12,6 @@ namespace GalviTix.PNIPrimeCompass.Controls
     using System.Windows.Forms;
     using BELTAVEL.AdvancedControls;
     using BELTAVEL.CommonStrings;
-    using BELTAVEL.Graphics.Properties;
     using GalviTix;
 
 

@@ -9,7 +9,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using BELTAVEL.CommonStrings;
-using BELTAVEL.Communicator.WorkHorse;
 using GalviTix.Properties;
 using BELTAVEL.Data;
 
