@@ -16,6 +16,7 @@ using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
@@ -110,6 +111,13 @@ namespace GalviTix
     /// </summary>
     public bool AdminEnabled { get; set; }
 
+    /// <summary>
+    /// The dock panel keeps its documents as docked windows, not as MDI children, so its active
+    /// document and its document list stand in for the active MDI child and the MDI children.
+    /// </summary>
+    private new Form ActiveMdiChild => dockPanel.ActiveDocument as Form;
+    private new Form[] MdiChildren => dockPanel.Documents.OfType<Form>().ToArray();
+
     //*****************************************************************************************************
     public Main(string[] args)
     {
@@ -156,6 +164,8 @@ namespace GalviTix
 
       // Only the first recent port is reopened, and only when the user setting asks for it;
       // command-line arguments are ignored otherwise.
+      // The session opened here posts work to this window, so the window must exist first.
+      CreateHandle();
       if (settings.OpenLastPortOnStartUp)
         OpenLastPort(args);
 
@@ -168,6 +178,7 @@ namespace GalviTix
       // Subscribed last and, unlike the pane handler, passes focus=true, so switching documents
       // also moves keyboard focus into the session.
       dockPanel.ActiveDocumentChanged += DockPanel_ActiveDocumentChanged;
+      dockPanel.ContentRemoved += Main_MdiChildActivate;
       
     }
 
@@ -236,6 +247,9 @@ namespace GalviTix
       toolStrip.Items.Insert(1, addEthernetControl);
       toolStrip.Items.Insert(1, addSerialControl);
 
+      // The hosts follow their controls' visibility, so a hidden control leaves no gap in the strip.
+      serialConnectionControl.VisibleChanged += (s, e) => addSerialControl.Visible = serialConnectionControl.Visible;
+      ethernetConnectionControl.VisibleChanged += (s, e) => addEthernetControl.Visible = ethernetConnectionControl.Visible;
       serialConnectionControl.Hide();
       ethernetConnectionControl.Hide();
 
@@ -855,7 +869,7 @@ namespace GalviTix
 
       // Log to File
       if (!string.IsNullOrEmpty(logName))
-        form.LogToFileForScript(logName);
+        form.LogToFileForScript(logName, false, false);
 
       // Run script
       if (!String.IsNullOrEmpty(scriptName))
@@ -897,6 +911,9 @@ namespace GalviTix
     //-----------------------------------------------------------------------------
     private void Main_FormClosing(object sender, FormClosingEventArgs e)
     {
+      // Docked documents get no closing event of their own when the main window closes.
+      foreach (Form document in MdiChildren)
+        document.Close();
       // A false result would cancel closing the form.
       if (!CloseApp())
         e.Cancel = true;

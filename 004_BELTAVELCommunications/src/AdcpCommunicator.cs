@@ -1636,7 +1636,7 @@ namespace BELTAVEL.Communications
                 SendCmd(cmd);
             }
 
-            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.SDI12Enabled).Value = (result && enable ? 1 : 0);
+            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Sdi12Enabled).Value = (result && enable ? 1 : 0);
             return result;
         }
 
@@ -1665,7 +1665,7 @@ namespace BELTAVEL.Communications
             }
 
             //Update settings based on the features detected.
-            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.LowLatency).Value = -1.0;
+            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Feature_BottomTrackType).Value = -1.0;
             deployment.Adcp.Features = features;
             bool lowLatencySet = false;
             bool waterProfileSet = false;
@@ -1673,16 +1673,16 @@ namespace BELTAVEL.Communications
             foreach (KeyValuePair<string, bool> f in features)
             {
                 if (f.Key == "Wave Gauge")
-                    deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.WaveGauge).Value = Convert.ToDouble(f.Value);
+                    deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Feature_WavesEnabled).Value = Convert.ToDouble(f.Value);
                 else if (f.Key.Contains("Bottom Track"))
                 {
                     if (f.Value)
                     {
                         lowLatencySet = true;
                         if (f.Key.Contains("High Accuracy"))
-                            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.LowLatency).Value = 1.0;
+                            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Feature_BottomTrackType).Value = 1.0;
                         else if (f.Key.Contains("Base Accuracy"))
-                            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.LowLatency).Value = 0.0;
+                            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Feature_BottomTrackType).Value = 0.0;
                     }
                 }
                 else if (f.Key == "Water Profile")
@@ -1692,8 +1692,8 @@ namespace BELTAVEL.Communications
                 }
             }
 
-            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.BottomTrack).Value = Convert.ToDouble(lowLatencySet);
-            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.WaterProfile).Value = Convert.ToDouble(waterProfileSet);
+            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Feature_BottomTrackEnabled).Value = Convert.ToDouble(lowLatencySet);
+            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Feature_WaterProfileEnabled).Value = Convert.ToDouble(waterProfileSet);
             return true;
         }
 
@@ -1718,7 +1718,7 @@ namespace BELTAVEL.Communications
             deployment.Adcp.SerialNumber = (uint)sn;
 
             //Blocks to clear
-            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Blanking).Value = 0.0;
+            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Blank).Value = 0.0;
 
             string[] verticalCmds = { "EB", "ED", "ES", "ET", "EX", "WB", "WF", "WN", "WP", "WS", "WV", "ZP", "BP", "TE", "TP" };
 
@@ -1743,7 +1743,7 @@ namespace BELTAVEL.Communications
             deployment.GetSettingValue(BELTAVEL.Data.DataTypes.SettingId.SpeedLimit, ref speedLimit);
 
             double wvCorr = 0.0;
-            deployment.GetSettingValue(BELTAVEL.Data.DataTypes.SettingId.SpeedLimit, ref wvCorr);
+            deployment.GetSettingValue(BELTAVEL.Data.DataTypes.SettingId.WaterVelocityCorrection, ref wvCorr);
 
             //Select the application
             if (useModePer < 1.0)
@@ -1783,7 +1783,7 @@ namespace BELTAVEL.Communications
             deployment.Adcp.SerialNumber = (uint)sn;
 
             //Blocks to clear
-            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Blanking).Value = 0.0;
+            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Blank).Value = 0.0;
 
             //Issue all commands supported in horizontal ADCP.
             string[] hCmds = {"ED", "ES", "ET", "EX", "WB", "WF", "WN", "WP", "WS", "WR", "WQ", "VP", "CJ", "TE", "TP", "IO", "IE", "IB", "IS", "MR"};
@@ -1797,15 +1797,15 @@ namespace BELTAVEL.Communications
                 BELTAVEL.Data.CommandHelper.DecodeCommand(resp, deployment, options, ref dummyWarning);
             }
 
-            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.BeamOrientation).Value = Convert.ToDouble(true);
+            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Orientation).Value = Convert.ToDouble(true);
             deployment.AveragingIntervalFromPings();
             deployment.ApplicationInfo = options.GetApplicationByType(ApplicationType.OS);
 
             //Set max pings
-            int pingsAve = (int)deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.PingsPerEnsemble).Value;
+            int pingsAve = (int)deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.JanusProfilePingCount).Value;
             GetIndexVelocityCells(deployment);
 
-            BELTAVEL.Data.DataTypes.Setting nc = deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Sentinel_IdxNumCell);
+            BELTAVEL.Data.DataTypes.Setting nc = deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.IndexVelocityEndCell);
             if (nc.Value > pingsAve)
                 nc.Value = pingsAve;
 
@@ -1825,10 +1825,10 @@ namespace BELTAVEL.Communications
                 return false;
             }
 
-            deployment.Adcp = options.GetAdcpById(BELTAVEL.Data.DataTypes.Adcp.SystemId.PinnacleCode);
+            deployment.Adcp = options.GetAdcpById(BELTAVEL.Data.DataTypes.Adcp.SystemId.Pinnacle_SC);
             deployment.Adcp.FirmwareVersion = fw;
             deployment.Adcp.SerialNumber = (uint)sn;
-            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Blanking).Value = 0.0;
+            deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Blank).Value = 0.0;
 
             //Issue all commands supported in Pinnacle.
             string[] onlyCmds = {"BP", "ED","ES", "ET", "EX", "NF", "NN", "NP", "NS","WF", "WN", "WP", "WS", "WV", "TE", "TP", "TO", "TB"};
@@ -1973,7 +1973,7 @@ namespace BELTAVEL.Communications
                     }
                     else
                     {
-                        udpParams.DestinationIp = string.Empty;
+                        udpParams.Port = 0;
                     }
                 }
 
@@ -2028,8 +2028,8 @@ namespace BELTAVEL.Communications
 
         public bool GetIndexVelocityCells(BELTAVEL.Data.Deployment deployment)
         {
-            BELTAVEL.Data.DataTypes.Setting idxStart = deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Sentinel_IdxStartCell);
-            BELTAVEL.Data.DataTypes.Setting idxEnd = deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.Sentinel_IdxNumCell);
+            BELTAVEL.Data.DataTypes.Setting idxStart = deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.IndexVelocityStartCell);
+            BELTAVEL.Data.DataTypes.Setting idxEnd = deployment.GetSettingById(BELTAVEL.Data.DataTypes.SettingId.IndexVelocityEndCell);
 
             //Reset the cell values to default
             idxStart.Value = 1.0;

@@ -797,7 +797,7 @@ namespace BELTAVEL.Data
                     this.VerticalBeamRange.IsDepthValid = true;
                 }
 
-                if (this.ProcParams.WaterDepthSource == BELTAVEL.Data.DataTypes.WaterDepthSource.VerticalBeam)
+                if (this.ProcParams.WaterDepthSource == WaterDepthSource.VerticalBeam)
                 {
                     this.WaterDepth = this.VerticalBeamRange.Depth;
                 }
@@ -1317,7 +1317,7 @@ namespace BELTAVEL.Data
                         int pid = 0x0110;
                         slBuf[0x00] = (byte)pid;
                         slBuf[0x01] = (byte)(pid >> 0x08);
-                        this.Remove(pid);
+                        this.Remove((ushort)pid);
                         this.Add(slBuf);
                     }
                     else if (ensemble.SurfaceLayerVelocityProfile != null)
@@ -1339,7 +1339,7 @@ namespace BELTAVEL.Data
                         int pid = 0x0210;
                         slBuf[0x00] = (byte)pid;
                         slBuf[0x01] = (byte)(pid >> 0x08);
-                        this.Remove(pid);
+                        this.Remove((ushort)pid);
                         this.Add(slBuf);
                     }
                     else if (ensemble.SurfaceLayerCorrelationProfile != null)
@@ -1361,7 +1361,7 @@ namespace BELTAVEL.Data
                         int pid = 0x0310;
                         slBuf[0x00] = (byte)pid;
                         slBuf[0x01] = (byte)(pid >> 0x08);
-                        this.Remove(pid);
+                        this.Remove((ushort)pid);
                         this.Add(slBuf);
                     }
                     else if (ensemble.SurfaceLayerAmplitudeProfile != null)
@@ -1383,7 +1383,7 @@ namespace BELTAVEL.Data
                         int pid = 0x0410;
                         slBuf[0x00] = (byte)pid;
                         slBuf[0x01] = (byte)(pid >> 0x08);
-                        this.Remove(pid);
+                        this.Remove((ushort)pid);
                         this.Add(slBuf);
                     }
                     else if (ensemble.SurfaceLayerPercentGoodProfile != null)
@@ -1416,7 +1416,7 @@ namespace BELTAVEL.Data
                         int pid = 0x0100;
                         buf[0x00] = (byte)pid;
                         buf[0x01] = (byte)(pid >> 0x08);
-                        this.Remove(pid);
+                        this.Remove((ushort)pid);
                         this.Add(buf);
                     }
 
@@ -1430,7 +1430,7 @@ namespace BELTAVEL.Data
                         int pid = 0x0200;
                         buf[0x00] = (byte)pid;
                         buf[0x01] = (byte)(pid >> 0x08);
-                        this.Remove(pid);
+                        this.Remove((ushort)pid);
                         this.Add(buf);
                     }
 
@@ -1444,7 +1444,7 @@ namespace BELTAVEL.Data
                         int pid = 0x0300;
                         buf[0x00] = (byte)pid;
                         buf[0x01] = (byte)(pid >> 0x08);
-                        this.Remove(pid);
+                        this.Remove((ushort)pid);
                         this.Add(buf);
                     }
 
@@ -1458,7 +1458,7 @@ namespace BELTAVEL.Data
                         int pid = 0x0400;
                         buf[0x00] = (byte)pid;
                         buf[0x01] = (byte)(pid >> 0x08);
-                        this.Remove(pid);
+                        this.Remove((ushort)pid);
                         this.Add(buf);
                     }
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using BELTAVEL.CommonStrings;
 using BELTAVEL.Data.DataTypes;
-using BELTAVEL.Data.DataTypes.Adcp;
+using static BELTAVEL.Data.DataTypes.Adcp;
 using BELTAVEL.Data.SystemModels;
 using System.Globalization;
 
@@ -363,7 +363,7 @@ namespace BELTAVEL.Data
                 // ChannelMaster names do not match with the Adcp.Name so retrieve by id
                 if (instr.Contains(CommonStrings.CommonStrings.ChannelMaster))
                 {
-                    for (SystemId i = 0; i <= SystemId.ChannelMaster; i++)
+                    for (SystemId i = 0; i <= SystemId.ChannelMaster_300; i++)
                     {
                         if (instr == i.ToString())
                             deployment.Adcp = options.GetAdcpById(i);

@@ -26,7 +26,14 @@ namespace BELTAVEL.Data
       MovingShip,
       LADCP,
 
-      AppCount
+      AppCount,
+
+      NBI,
+      NBC,
+      PT3,
+      OS,
+
+      none = -1
    }
 
    public enum SpeedOfSoundMethod

@@ -102,7 +102,7 @@ namespace BELTAVEL.Data
         /// <summary>
         /// Returns the ADCP in the current deployment.
         /// </summary>
-        public Adcp Adcp
+        public override Adcp Adcp
         {
             get { return _adcp; }
             set
@@ -949,7 +949,7 @@ namespace BELTAVEL.Data
                         if (burst_duration.Value > intvl.Value)
                         {
                             string msg = string.Format("Burst duration is too big");
-                            Validator.AddError(SettingId.BurstDurationNB, msg);
+                            Validator.AddError(SettingId.BurstDuration, msg);
                             return;
                         }
                     }
@@ -1635,6 +1635,11 @@ namespace BELTAVEL.Data
                 Settings.Add(new Setting(SettingId.AverageTimeInSec, CommonStrings.CommonStrings.AverageTime, "", new DataTypes.Limits(0, 3600 * 24, 0), typeof(Int32), DataTypes.UnitsType.None));
                 Settings.Add(new Setting(SettingId.BatteryChemistry, "Battery chemistry", "", new DataTypes.Limits(0, 1, 0), typeof(Int32), DataTypes.UnitsType.None));
                 Settings.Add(new Setting(SettingId.TotalBatteryWh, "Total power", "", new DataTypes.Limits(0, 2147483647, 480 * 1), typeof(Int32), DataTypes.UnitsType.None));
+                Settings.Add(new Setting(SettingId.SDI12BreakCount, "SDI-12 break count", "", new DataTypes.Limits(0, 255, 0), typeof(Int32), DataTypes.UnitsType.None));
+                Settings.Add(new Setting(SettingId.SDI12BreakLength, "SDI-12 break length", "", new DataTypes.Limits(0, 255, 0), typeof(Int32), DataTypes.UnitsType.None));
+                Settings.Add(new Setting(SettingId.UseWorkhorseAmb, "Use Workhorse ambiguity velocity", "", new DataTypes.Limits(0, 1, 0), typeof(Boolean), DataTypes.UnitsType.None));
+                Settings.Add(new Setting(SettingId.SpeedLimit, "Speed limit", "", new DataTypes.Limits(0, 1, 0), typeof(Boolean), DataTypes.UnitsType.None));
+                Settings.Add(new Setting(SettingId.WaterVelocityCorrection, "Water velocity correction", "", new DataTypes.Limits(0, 1, 0), typeof(Boolean), DataTypes.UnitsType.None));
             }
             catch (Exception)
             {

@@ -470,7 +470,7 @@ namespace BELTAVEL.Data
 
             Double t = this.WaterRawVelocity[bin, beam];
 
-            if (this.ProcParams.Reference == ReferenceType.None)
+            if (this.ProcParams.Reference == ReferenceType.Adcp)
             {
                 return t;
             }
@@ -515,7 +515,7 @@ namespace BELTAVEL.Data
                 t = this.WaterEarthVel[bin, beam];
 
 
-            if (this.ProcParams.Reference == ReferenceType.None)
+            if (this.ProcParams.Reference == ReferenceType.Adcp)
             {
                 return t;
             }
@@ -719,7 +719,7 @@ namespace BELTAVEL.Data
                 _vertRange = this.VerticalBeamRange.Depth;
 
                 //correct for speed of sound
-                if (this.ProcParams.SpeedOfSoundMethod != SpeedOfSoundMethod.NoCorrection)
+                if (this.ProcParams.SpeedOfSoundMethod != SpeedOfSoundMethod.UseAdcpValue)
                     _vertRange *= _depthSpeedOfSoundFactor;
             }
         }
@@ -740,7 +740,7 @@ namespace BELTAVEL.Data
                 this.BottomTrack.Range(this.BottomTrackRange);
 
                 // Correct the bottom ranges for speed of sound
-                if (this.ProcParams.SpeedOfSoundMethod != SpeedOfSoundMethod.NoCorrection)
+                if (this.ProcParams.SpeedOfSoundMethod != SpeedOfSoundMethod.UseAdcpValue)
                     CorrectForSpeedOfSound(this.BottomTrackRange, this._depthSpeedOfSoundFactor);
 
                 this.BottomRawVelocity = new double[(int)BeamVelocity.Beams];
@@ -1441,7 +1441,7 @@ namespace BELTAVEL.Data
             AdcpType adcptype = AdcpHelper.GetAdcpType(FixedLeader.MajorFirmwareVersion, FixedLeader.BeamCount);
             bool isRiverRay = adcptype == AdcpType.RiverRay;
 
-            if (this.ProcParams.SpeedOfSoundMethod == SpeedOfSoundMethod.NoCorrection)
+            if (this.ProcParams.SpeedOfSoundMethod == SpeedOfSoundMethod.UseAdcpValue)
             {
                 this._depthSpeedOfSoundFactor = 1;
                 this._velSpeedOfSoundFactor = 1;

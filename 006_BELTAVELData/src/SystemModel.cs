@@ -54,7 +54,7 @@ namespace BELTAVEL.Data
 		{
 		}
 
-		private void CalculateModel()
+		public override void CalculateModel()
 		{
 			CalculateMaxRange();
 			CalculateStdDev();

@@ -153,6 +153,7 @@ namespace GalviTix.Controls
                     return;
                 }
                 name = arg.name;
+                overwrite = arg.overwrite;
             }
 
             StartLogging(name, overwrite);

@@ -184,12 +184,12 @@ namespace BELTAVEL.AdvancedControls.Business
 
 		public void DeploymentToDataSession(Deployment deployment)
 		{
-			Setting setting = deployment.GetSettingById(SettingId.workHorseWBTBS0VelocityRange);
-			Setting setting2 = deployment.GetSettingById(SettingId.workHorseWBTBS1VelocityRange);
+			Setting setting = deployment.GetSettingById(SettingId.IndexVelocityStartCell);
+			Setting setting2 = deployment.GetSettingById(SettingId.IndexVelocityEndCell);
 			int firstMeanVelCell = (int)setting.Value;
 			int lastMeanVelCel = (int)setting2.Value;
 
-			setting = deployment.GetSettingById(SettingId.workHorseWBTMVSXducerElevation);
+			setting = deployment.GetSettingById(SettingId.TransducerElevation);
 			double transduerElevation = setting.Value;
 
 			ProcParams.FirstMeanVelCell = AvgProcParams.FirstMeanVelCell = firstMeanVelCell;

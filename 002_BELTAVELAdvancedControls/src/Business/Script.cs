@@ -256,7 +256,7 @@ namespace BELTAVEL.AdvancedControls.Business
             {
                 if (command.Length > 2)
                 {
-                    string cmd = command.Substring(1);
+                    string cmd = command.Substring(2);
                     cmd = cmd.Trim();
                     char[] delimiters = new[] {':', ',', ' '};
                     string[] parms = cmd.Split(delimiters, System.StringSplitOptions.RemoveEmptyEntries);

@@ -67,7 +67,7 @@ namespace BELTAVEL.AdvancedControls.Business
             // to reduce opportunity of having deployment settings different from defaults
             _deployment = new Deployment()
             {
-                Adcp = Options.GetAdcpById(Adcp.SystemId.workhorse),
+                Adcp = Options.GetAdcpById(Adcp.SystemId.Workhorse_600),
                 ApplicationInfo = Options.GetApplicationByType(ApplicationType.none)
             };
             SystemModel.Deployment = _deployment;

@@ -159,6 +159,7 @@ namespace BELTAVEL.AdvancedControls.Controls
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.dataDownloadProgressControl = new DataDownloadProgressControl();
             this.SuspendLayout();
             // 

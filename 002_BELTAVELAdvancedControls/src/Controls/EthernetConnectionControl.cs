@@ -42,8 +42,8 @@ namespace BELTAVEL.AdvancedControls.Controls
             comboBoxProtocol.SuspendLayout();
             // TCP must stay at index 0 and UDP at index 1, because SetComboBoxStatus picks the
             // recent entry's protocol by those indices.
-            comboBoxProtocol.Items.Add(new EnumListItem() { Name = @"TCP", Value = (uint)ProtocolType.Tcp, Valid = true });
-            comboBoxProtocol.Items.Add(new EnumListItem() { Name = @"UDP", Value = (uint)ProtocolType.Udp, Valid = true });
+            comboBoxProtocol.Items.Add(new EnumListItem() { Name = @"TCP", Value = (int)ProtocolType.Tcp, Valid = true });
+            comboBoxProtocol.Items.Add(new EnumListItem() { Name = @"UDP", Value = (int)ProtocolType.Udp, Valid = true });
             comboBoxProtocol.SelectedIndex = 0;
             comboBoxProtocol.ResumeLayout();
         }
@@ -239,7 +239,7 @@ namespace BELTAVEL.AdvancedControls.Controls
             // Leaving a single TCP item makes SetComboBoxStatus take its one-item branch, so
             // recent UDP entries cannot switch the protocol.
             comboBoxProtocol.Items.Clear();
-            comboBoxProtocol.Items.Add(new EnumListItem() { Name = @"TCP", Value = (uint)ProtocolType.Tcp, Valid = true });
+            comboBoxProtocol.Items.Add(new EnumListItem() { Name = @"TCP", Value = (int)ProtocolType.Tcp, Valid = true });
             comboBoxProtocol.SelectedIndex = 0;
             comboBoxProtocol.Enabled = false;    
         }

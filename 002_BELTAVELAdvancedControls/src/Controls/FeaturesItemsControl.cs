@@ -73,10 +73,10 @@ namespace BELTAVEL.AdvancedControls.Controls
             // A null deployment leaves all four flags false, so every mark shows "-".
             if (deployment != null)
             {
-                bWaterProfile = Convert.ToBoolean(deployment.GetSettingById(SettingId.WP).Value);
-                bVertProf = Convert.ToBoolean(deployment.GetSettingById(SettingId.BP).Value);
-                bBottomTrack = Convert.ToBoolean(deployment.GetSettingById(SettingId.BT).Value);
-                bWavesGauge = Convert.ToBoolean(deployment.GetSettingById(SettingId.WA).Value);
+                bWaterProfile = Convert.ToBoolean(deployment.GetSettingById(SettingId.Feature_WaterProfileEnabled).Value);
+                bVertProf = Convert.ToBoolean(deployment.GetSettingById(SettingId.Feature_VerticalProfileEnabled).Value);
+                bBottomTrack = Convert.ToBoolean(deployment.GetSettingById(SettingId.Feature_BottomTrackEnabled).Value);
+                bWavesGauge = Convert.ToBoolean(deployment.GetSettingById(SettingId.Feature_WavesEnabled).Value);
             }
 
             labelCheckWP.Text = bWaterProfile ? "✔" : "-";
@@ -85,7 +85,7 @@ namespace BELTAVEL.AdvancedControls.Controls
             labelCheckWaves.Text = bWavesGauge ? "✔" : "-";
 
             // With no deployment, bt_acc is -1, which fails the bt_acc >= 0 test below.
-            double bt_acc = deployment != null ? deployment.GetSettingById(SettingId.BP_BT_Acc).Value : -1;
+            double bt_acc = deployment != null ? deployment.GetSettingById(SettingId.Feature_BottomTrackType).Value : -1;
 
             bool isAdvantage = deployment != null && deployment.Adcp != null && deployment.Adcp.Name.Contains("Pinnacle");
 
@@ -94,7 +94,7 @@ namespace BELTAVEL.AdvancedControls.Controls
             // high accuracy caption and 0.0 the base one.
             if (bBottomTrack && (bt_acc >= 0) && (!isAdvantage))
             {
-                labelBT.Text = deployment.GetSettingById(SettingId.BP_BT_Acc).Value == 1.0 ? CommonStrings.CommonStrings.HighAccuracyBottomTrack : CommonStrings.CommonStrings.BaseAccuracyBottomTrack;
+                labelBT.Text = deployment.GetSettingById(SettingId.Feature_BottomTrackType).Value == 1.0 ? CommonStrings.CommonStrings.HighAccuracyBottomTrack : CommonStrings.CommonStrings.BaseAccuracyBottomTrack;
             }
             else
             {

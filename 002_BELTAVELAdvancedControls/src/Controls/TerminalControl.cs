@@ -443,8 +443,8 @@ namespace BELTAVEL.AdvancedControls.Controls {
     private void UpdateTerminalUI() {
       try {
         // LockWindowUpdate stops the text box from painting while its text is replaced; passing
-        // zero afterwards lets it paint again.
-        LockWindowUpdate(this.textBoxReceived.Handle);
+        // zero afterwards lets it paint again. Where user32 lacks it the text is replaced unlocked.
+        try { LockWindowUpdate(this.textBoxReceived.Handle); } catch (EntryPointNotFoundException) { }
 
 
         int linesCount = _lines.Count;
@@ -474,7 +474,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
       }
       catch (Exception e) { }
 
-      LockWindowUpdate(IntPtr.Zero);
+      try { LockWindowUpdate(IntPtr.Zero); } catch (EntryPointNotFoundException) { }
     }
 
     /// <summary>

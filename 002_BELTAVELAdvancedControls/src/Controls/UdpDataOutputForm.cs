@@ -338,7 +338,7 @@ namespace BELTAVEL.AdvancedControls.Controls
             // 
             // editControlPort
             // 
-            this.editControlPort.EditType = BELTAVEL.Controls.Common.EditType.Text;
+            this.editControlPort.EditType = BELTAVEL.Controls.Common.EditType.String;
             this.editControlPort.Error = false;
             this.editControlPort.ForeColor = System.Drawing.Color.Black;
             this.editControlPort.Location = new System.Drawing.Point(165, 59);
@@ -361,7 +361,7 @@ namespace BELTAVEL.AdvancedControls.Controls
             // 
             // editControlIP
             // 
-            this.editControlIP.EditType = BELTAVEL.Controls.Common.EditType.Text;
+            this.editControlIP.EditType = BELTAVEL.Controls.Common.EditType.String;
             this.editControlIP.Error = false;
             this.editControlIP.ForeColor = System.Drawing.Color.Black;
             this.editControlIP.Location = new System.Drawing.Point(164, 35);

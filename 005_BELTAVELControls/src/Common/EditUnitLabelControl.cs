@@ -146,7 +146,7 @@ namespace BELTAVEL.Controls.Common
             if (destType != UnitsType.None)
             {
                 var displayVal = Units.GetValue(_setting.Value, destType);
-                var format = Units.UnitsSystem == UnitsSystemType.Metric ? ("0.000") : ("0.000");
+                var format = Units.UnitsSystem == UnitsSystemType.SI ? ("0.000") : ("0.000");
                 valueString = EditControl.FormatToString(displayVal, format: format);
             }
             else

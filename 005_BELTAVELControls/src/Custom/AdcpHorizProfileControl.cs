@@ -364,13 +364,13 @@ namespace BELTAVEL.Controls.Custom
         // so arrows and cells line up.
         float arrowStartXPos = rectSystem.Right + (float)(startArrowDist * rangeToPixelScaleFactor);
         float arrowEndXPos = rectSystem.Right + (float)(endArrowDist * rangeToPixelScaleFactor);
-        string units = " " + Units.GetAbbrUnitsString(UnitsType.Distance);
+        string units = " " + Units.GetAbbrUnitsString(UnitsType.Meters);
         PointF rectCenter = UiHelper.GetRectangleCenter(rectTopInfo);
         // Both unit systems get two decimal places.
-        int nDigits = Units.UnitsSystem == UnitsSystemType.System_MKS ? 2 : 2;
+        int nDigits = Units.UnitsSystem == UnitsSystemType.SI ? 2 : 2;
         if (_withProfilingInfo)
         {
-          string labelText1 = "PROFILING: Start = " + Validator.FormatDouble(Units.GetValue(startArrowDist, UnitsType.Distance), nDigits, true) + units + " - End = " + Validator.FormatDouble(Units.GetValue(endArrowDist, UnitsType.Distance), nDigits, true) + units;
+          string labelText1 = "PROFILING: Start = " + Validator.FormatDouble(Units.GetValue(startArrowDist, UnitsType.Meters), nDigits, true) + units + " - End = " + Validator.FormatDouble(Units.GetValue(endArrowDist, UnitsType.Meters), nDigits, true) + units;
           string labelText2 = "BANK: " + (bank == 0 ? "Left" : "Right");
           // Profiling range on the left, bank on the right, both drawn in the top info row.
           DrawArrowWithText(graphics, new PointF(arrowStartXPos, rectCenter.Y), new PointF(arrowEndXPos, rectCenter.Y), Color.FromArgb(255, 253, 183, 0), textSpaceH, labelText1, labelText2, true, rectTopInfo);
@@ -384,7 +384,7 @@ namespace BELTAVEL.Controls.Custom
         float arrowStartXPos1 = rectSystem.Right + (float)(startArrowDist1 * rangeToPixelScaleFactor);
         float arrowEndXPos1 = rectSystem.Right + (float)(endArrowDist1 * rangeToPixelScaleFactor);
         rectCenter = UiHelper.GetRectangleCenter(rectBottomInfo);
-        string labelText3 = _bottomText + " Start = " + Validator.FormatDouble(Units.GetValue(startArrowDist1, UnitsType.Distance), nDigits, true) + units + " - End = " + Validator.FormatDouble(Units.GetValue(endArrowDist1, UnitsType.Distance), nDigits, true) + units;
+        string labelText3 = _bottomText + " Start = " + Validator.FormatDouble(Units.GetValue(startArrowDist1, UnitsType.Meters), nDigits, true) + units + " - End = " + Validator.FormatDouble(Units.GetValue(endArrowDist1, UnitsType.Meters), nDigits, true) + units;
 
         // Drawn even when the profiling info is hidden. Its label goes at the top of the last row,
         // and nothing is drawn on the right.

@@ -37,7 +37,7 @@ namespace BELTAVEL.Controls.Custom
         /// Selects the layout points and background picture in SetApplicationParameters, and where
         /// DrawBinLegend places the legend.
         /// </summary>
-        private AdcpApplicationDisplay adcpApplication = AdcpApplicationDisplay.DownfacingVessel;
+        private AdcpApplicationDisplay adcpApplication = AdcpApplicationDisplay.Display_Down_Buoy;
         private double binSize = 10.0;
         private int binCount = 10;
         private double blankingDistance = 0.5;
@@ -187,17 +187,17 @@ namespace BELTAVEL.Controls.Custom
             // picture. Any unlisted value falls through to the downfacing-vessel layout.
             switch (this.adcpApplication)
             {
-                case AdcpApplicationDisplay.PAR:
+                case AdcpApplicationDisplay.Display_Up_Mounted:
                     this.ptAdcp = new Point(10, 420);
                     this.ptTotalDistance = new Point(10, 60);
                     this.BackgroundImage = BELTAVEL.Images.Properties.Resources.up;
                     break;
-                case AdcpApplicationDisplay.UpfacingVessel:
+                case AdcpApplicationDisplay.Display_Down_Vessel:
                     this.ptAdcp = new Point(10, 110);
                     this.ptTotalDistance = new Point(10, 450);
                     this.BackgroundImage = BELTAVEL.Images.Properties.Resources.down_v;
                     break;
-                case AdcpApplicationDisplay.DownfacingVessel:
+                case AdcpApplicationDisplay.Display_Down_Buoy:
                 default:
                     this.ptAdcp = new Point(10, 55);
                     this.ptTotalDistance = new Point(10, 450);
@@ -447,8 +447,8 @@ namespace BELTAVEL.Controls.Custom
                             float top = 0.0f;
                             // Vessel layouts put the legend in the bottom corner, for example at
                             // 410 - 26.96 - 4.5 ≈ 378.5. The PAR layout puts it at the top.
-                            if ((this.adcpApplication == AdcpApplicationDisplay.DownfacingVessel) ||
-                                (this.adcpApplication == AdcpApplicationDisplay.UpfacingVessel))
+                            if ((this.adcpApplication == AdcpApplicationDisplay.Display_Down_Buoy) ||
+                                (this.adcpApplication == AdcpApplicationDisplay.Display_Down_Vessel))
                             {
                                 top = height - legendHeight - pad;
                             }

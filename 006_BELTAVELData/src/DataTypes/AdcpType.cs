@@ -26,6 +26,18 @@ namespace BELTAVEL.Data.DataTypes
       DVL = 18,
       CoastalProfile = 19,
       WorkhorseBootloader = 20,
-      NGSPBootloader = 21
+      NGSPBootloader = 21,
+
+      // Types of other instruments and programs
+      Aquadopp = 22,
+      AquadoppTradeShow = 23,
+      AwacOld = 24,
+      DSP = 25,
+      HADCP = 26,
+      Explorer_HADCP = 27,
+      Explorer_LADCP = 28,
+      Wavesmon = 29,
+      WINRIVER = 30,
+      AdcpRiverRayPC = 31
    }
 }

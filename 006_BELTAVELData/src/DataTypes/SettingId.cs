@@ -188,6 +188,11 @@ namespace BELTAVEL.Data.DataTypes
         BandwidthNB,
         BatteryChemistry,
         TotalBatteryWh,
+        SDI12BreakCount,
+        SDI12BreakLength,
+        UseWorkhorseAmb,
+        SpeedLimit,
+        WaterVelocityCorrection,
         LastDeploymentSetting, //StandAlone settings end
 
 

@@ -35,6 +35,7 @@ namespace BELTAVEL.Data.DataTypes
         CentimetersPerSecond, // Cm/Sec
         Hours,         // hours
         Hertz,         // Frequency in Hertz
+        Enumerated,    // Shown as text, not converted
         Last
     }
 

@@ -282,7 +282,7 @@ namespace BELTAVEL.Data.PDDriver
         {
             get
             {
-                return ((RawConfiguration & 0x0100) == 0) ? 4 : 5;
+                return ((RawConfiguration & 0x1000) == 0) ? 4 : 5;
             }
             set
             {

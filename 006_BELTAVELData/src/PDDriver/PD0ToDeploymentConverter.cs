@@ -120,21 +120,6 @@ namespace BELTAVEL.Data.PDDriver
       // Coordinate Transformation
       Setting ct = deployment.GetSettingById( SettingId.CoordinateSystem );
       ct.Value = (int)firstFixLead.CoordinateTransform;
-      switch ( (int)firstFixLead.CoordinateTransform )
-      {
-        case (int)CoordTransform.Beam:
-          ct.ValueString = CommonStrings.CommonStrings.BeamCoordinate;
-          break;
-        case (int)CoordTransform.Instrument:
-          ct.ValueString = CommonStrings.CommonStrings.InstrumentCoordinate;
-          break;
-        case (int)CoordTransform.Ship:
-          ct.ValueString = CommonStrings.CommonStrings.ShipCoordinate;
-          break;
-        case (int)CoordTransform.Earth:
-          ct.ValueString = CommonStrings.CommonStrings.EarthCoordinate;
-          break;
-      }
 
       // Ensemble Interval
       if ( middle1 != null && middle2 != null )
@@ -157,7 +142,7 @@ namespace BELTAVEL.Data.PDDriver
       {
         deployment.ApplicationInfo.Display = ( (int)secondFixLead.Orientation != 0 )
           ? AdcpApplicationDisplay.Display_Up_Mounted
-          : AdcpApplicationDisplay.Display_Down_Moutned;
+          : AdcpApplicationDisplay.Display_Down_Buoy;
       }
       #endregion // Application Info
 

@@ -122,7 +122,7 @@ namespace BELTAVEL.Data.PDDriver
       magVar.Value = firstFixLead.HeadingBias;
       magVar.Limits.Default = magVar.Value;
       processing.GetSettingById(SettingId.Beam3Misalignment).Value = firstFixLead.HeadingAlignment;
-      magVar.Limits.Default = magVar.Value;
+      processing.GetSettingById(SettingId.Beam3Misalignment).Limits.Default = processing.GetSettingById(SettingId.Beam3Misalignment).Value;
       processing.GetSettingById(SettingId.Allow3BeamSolutions).Value = Convert.ToDouble( firstFixLead.ThreeBeamSolution );
       processing.GetSettingById(SettingId.BinMappingMethod).Value = Convert.ToDouble( firstFixLead.BinMapping );
 

@@ -1,0 +1,28 @@
+/*
+ * Base of the ASCII exports a session runs over a PD0 file (Session.Export). The session calls
+ * InitializeExportSettings once, ExportDescription with the first processed ensemble to write the
+ * header, then ExportToASCII for every processed ensemble in the file.
+ */
+using System.IO;
+using BELTAVEL.Data;
+
+namespace BELTAVEL.AdvancedControls.Business
+{
+    public abstract class BaseExport
+    {
+        /// <summary>
+        /// Prepares the settings of the export before the first ensemble is written.
+        /// </summary>
+        public abstract void InitializeExportSettings();
+
+        /// <summary>
+        /// Writes the description (header) of the export, taken from the first ensemble.
+        /// </summary>
+        public abstract void ExportDescription(ProcPD0Ensemble ensemble, StreamWriter output);
+
+        /// <summary>
+        /// Writes one processed ensemble as text.
+        /// </summary>
+        public abstract void ExportToASCII(ProcPD0Ensemble ensemble, StreamWriter output);
+    }
+}
