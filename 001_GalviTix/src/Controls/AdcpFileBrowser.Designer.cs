@@ -1,3 +1,6 @@
+/*
+ * Layout of the file browser dialog: folder box, Browse button and the file list.
+ */
 namespace GalviTix.Controls
 {
     partial class AdcpFileBrowser

@@ -1,3 +1,6 @@
+/*
+ * Layout of the compass calibration dialog: the calibration wizard filling the window.
+ */
 namespace GalviTix.Controls
 {
     partial class CompassCalForm

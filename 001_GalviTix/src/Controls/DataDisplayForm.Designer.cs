@@ -1,3 +1,6 @@
+/*
+ * Layout of the PD0 file window: status line above the ensemble display.
+ */
 namespace GalviTix.Controls
 {
     partial class DataDisplayForm

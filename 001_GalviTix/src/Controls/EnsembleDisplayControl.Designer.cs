@@ -1,3 +1,6 @@
+/*
+ * Layout of the ensemble display: one caption and value pair for each shown quantity.
+ */
 namespace GalviTix.Controls
 {
     partial class EnsembleDisplayControl

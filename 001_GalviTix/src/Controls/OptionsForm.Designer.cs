@@ -1,3 +1,6 @@
+/*
+ * Layout of the settings dialog: three option boxes with OK and Cancel.
+ */
 namespace GalviTix.Controls
 {
     partial class OptionsForm

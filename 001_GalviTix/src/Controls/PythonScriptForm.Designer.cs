@@ -1,3 +1,6 @@
+/*
+ * Layout of the left-docked editor window: one script editor filling it.
+ */
 namespace GalviTix.Controls
 {
     partial class PythonScriptForm

@@ -1,3 +1,6 @@
+/*
+ * Layout of the rename bar: name box with OK and Cancel.
+ */
 namespace GalviTix.Controls
 {
     partial class RenameControl

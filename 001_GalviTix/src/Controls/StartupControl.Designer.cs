@@ -1,3 +1,6 @@
+/*
+ * Layout of the start page: title, new serial and new Ethernet buttons, recent port list.
+ */
 namespace GalviTix.Controls
 {
     partial class StartupControl

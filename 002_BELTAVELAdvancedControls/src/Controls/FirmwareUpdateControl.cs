@@ -3,8 +3,8 @@
  * it silences the terminal through the callback it is given, writes the package file to the
  * instrument's port block by block while the progress bar and status text follow, then sends a
  * break and waits for the instrument's wake-up banner. The terminal is un-silenced whatever the
- * outcome, IsSuccessful tells whether the banner came back, and the control closes the dialog that
- * holds it, since that dialog has no control box.
+ * outcome, IsSuccessful tells whether the banner came back, a failure is shown in a message, and the
+ * control closes the dialog that holds it, since that dialog has no control box.
  */
 using System;
 using System.IO;
@@ -169,6 +169,8 @@ namespace BELTAVEL.AdvancedControls.Controls
                 return;
             BeginInvoke(new Action(() =>
             {
+                if (!_isSuccessful)
+                    MessageBoxEx.Error(labelStatus.Text);
                 Form parent = FindForm();
                 if (parent != null)
                     parent.Close();

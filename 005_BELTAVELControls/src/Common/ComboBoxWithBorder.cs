@@ -47,8 +47,10 @@ namespace BELTAVEL.Controls.Common
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             // Item height is recomputed on every draw from the font's height for a single
-            // character plus 2 pixels.
-            ItemHeight = TextRenderer.MeasureText("1", Font).Height + 2;
+            // character plus 2 pixels; set only when it changes, since setting it repaints.
+            int itemHeight = TextRenderer.MeasureText("1", Font).Height + 2;
+            if (ItemHeight != itemHeight)
+                ItemHeight = itemHeight;
             e.DrawBackground();
 
             // An index of -1 (nothing to draw, e.g. no selection) or one past the end draws only
