@@ -2,12 +2,15 @@
  * Program.cs: AdcpSimulator, the instrument stand-in used for running and testing the program here;
  * not project code. A simulated ADCP for sessions without an instrument.
  *
- *   mono AdcpSimulator.exe [--tcp PORT] [--udp PORT] [--serial PATH] [--family Workhorse|SentinelV|RiverRay] [--interval MS]
+ *   mono AdcpSimulator.exe [--tcp PORT] [--udp PORT] [--serial PATH [--peer LINK]] [--family Workhorse|SentinelV|RiverRay] [--interval MS]
  *
  * --tcp PORT     listens on 127.0.0.1:PORT, one client at a time (PORT 0 picks a free port)
  * --udp PORT     binds 127.0.0.1:PORT and answers each datagram to its sender
  * --serial PATH  talks over a tty or pseudo-terminal device file (for example the second pty of
  *                "socat pty,raw,echo=0,link=/dev/ttyUSB_SIM0 pty,raw,echo=0,link=/tmp/adcp_sim")
+ * --peer LINK    the program's side of that pty pair (/dev/ttyUSB_SIM0): a pty carries no line break,
+ *                so a break the program sets there comes through the FIFO /tmp/ptyfix-break-N
+ *                (N of /dev/pts/N) that stubs/ptyfix writes and this reads
  * --family       the instrument family in the wake-up banner (Workhorse by default)
  * --interval MS  time between ensembles after CS (1000 by default)
  *
@@ -29,6 +32,7 @@ namespace AdcpSimulator
         {
             string family = "Workhorse";
             int interval = 1000;
+            string peer = null;
             var links = new System.Collections.Generic.List<string[]>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
@@ -45,6 +49,9 @@ namespace AdcpSimulator
                     case "--interval":
                         interval = int.Parse(args[i + 1]);
                         break;
+                    case "--peer":
+                        peer = args[i + 1];
+                        break;
                     default:
                         links.Clear();
                         i = args.Length;
@@ -53,7 +60,7 @@ namespace AdcpSimulator
             }
             if (links.Count == 0 || args.Length % 2 != 0)
             {
-                Console.Error.WriteLine("usage: mono AdcpSimulator.exe [--tcp PORT] [--udp PORT] [--serial PATH] [--family Workhorse|SentinelV|RiverRay] [--interval MS]");
+                Console.Error.WriteLine("usage: mono AdcpSimulator.exe [--tcp PORT] [--udp PORT] [--serial PATH [--peer LINK]] [--family Workhorse|SentinelV|RiverRay] [--interval MS]");
                 return 2;
             }
 
@@ -71,7 +78,11 @@ namespace AdcpSimulator
                         else if (kind == "--udp")
                             RunUdp(instrument, int.Parse(where));
                         else
+                        {
+                            if (peer != null)
+                                ListenForBreaks(instrument, peer);
                             RunSerial(instrument, where);
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -221,21 +232,58 @@ namespace AdcpSimulator
             }
         }
 
+        private static void ListenForBreaks(Instrument instrument, string peer)
+        {
+            string pts = Run("readlink", "-f " + peer).Trim();
+            if (!pts.StartsWith("/dev/pts/"))
+                throw new IOException(peer + " is no pseudo-terminal");
+            string fifo = "/tmp/ptyfix-break-" + pts.Substring("/dev/pts/".Length);
+            File.Delete(fifo);
+            Run("mkfifo", fifo);
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => File.Delete(fifo);
+            new Thread(() =>
+            {
+                byte[] buffer = new byte[64];
+                while (true)
+                {
+                    // Opening waits for a writer; the FIFO ends (0) when the writer closes it
+                    using (var reader = new FileStream(fifo, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1))
+                    {
+                        int n;
+                        while ((n = reader.Read(buffer, 0, buffer.Length)) > 0)
+                        {
+                            for (int i = 0; i < n; i++)
+                                instrument.LineBreak();
+                        }
+                    }
+                }
+            }) { IsBackground = true }.Start();
+        }
+
         private static bool Stty(string path, string settings)
         {
             try
             {
-                var info = new ProcessStartInfo("stty", "-F " + path + " " + settings) { UseShellExecute = false, RedirectStandardError = true };
-                using (Process p = Process.Start(info))
-                {
-                    p.StandardError.ReadToEnd();
-                    p.WaitForExit();
-                    return p.ExitCode == 0;
-                }
+                Run("stty", "-F " + path + " " + settings);
+                return true;
             }
             catch (Exception)
             {
                 return false;
+            }
+        }
+
+        private static string Run(string file, string arguments)
+        {
+            var info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (Process p = Process.Start(info))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                string error = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                if (p.ExitCode != 0)
+                    throw new IOException(file + " " + arguments + ": " + error.Trim());
+                return output;
             }
         }
     }

@@ -175,7 +175,10 @@ namespace GalviTix.Tests.Communications
                 string log = simulator.Log;
                 int start = log.IndexOf("feature installed: ") + "feature installed: ".Length;
                 string installed = log.Substring(start, log.IndexOf('\n', start) - start).Trim();
-                Dictionary<string, bool> features = new AdcpCommunicator(port).GetFeatures();
+                // The install ends by sending OL without waiting; its listing comes first.
+                var communicator = new AdcpCommunicator(port);
+                communicator.WaitForPrompt(5000, ">");
+                Dictionary<string, bool> features = communicator.GetFeatures();
                 Assert.Contains(features, f => f.Value && installed.StartsWith(f.Key));
             }
         }
@@ -194,8 +197,10 @@ namespace GalviTix.Tests.Communications
                 Assert.Equal(Path.GetFileName(simulator.PortPath), port.Name);
 
                 string error = string.Empty;
-                Assert.True(new AdcpCommunicator(port).ConnectToADCP(1, ref error), error);
+                var communicator = new AdcpCommunicator(port);
+                Assert.True(communicator.ConnectToADCP(1, ref error), error);
                 Assert.Contains(port, manager.GetSerialPorts());
+                Assert.Contains("RD Instruments", communicator.SendHardwareBreakAndWait());
 
                 port.Close();
                 Assert.False(port.IsOpen());

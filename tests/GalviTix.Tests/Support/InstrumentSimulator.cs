@@ -1,7 +1,8 @@
 /*
  * Starts the instrument stand-in (stubs/AdcpSimulator, run with mono) for a test and stops it on
  * Dispose. Tcp and Udp listen on a free 127.0.0.1 port (Port); Serial joins a new pseudo-terminal
- * /dev/ttyUSB_SIMn (PortPath, listed by SerialPort.GetPortNames) to the stand-in through socat.
+ * /dev/ttyUSB_SIMn (PortPath, listed by SerialPort.GetPortNames) to the stand-in through socat, and
+ * a hard break sent there reaches the stand-in through ptyfix (--peer).
  * Log holds what the stand-in reported (commands, breaks, binary byte counts, YModem files).
  *
  * Mono's SerialPort opens a pty only with stubs/ptyfix/ptyfix.so preloaded into the test process
@@ -60,7 +61,7 @@ namespace GalviTix.Tests.Support
                     while (!(File.Exists(PortPath) && File.Exists(_simulatorSide)) && DateTime.Now < end)
                         Thread.Sleep(20);
                 }
-                where = _simulatorSide;
+                where = _simulatorSide + " --peer " + PortPath;
             }
 
             string option = link == SimulatorLink.Tcp ? "--tcp" : link == SimulatorLink.Udp ? "--udp" : "--serial";
