@@ -379,10 +379,12 @@ namespace GalviTix.Tests.Program
                 UiThread.Run(() => wrong.Close());
 
                 // The dialog offers the other state, so the right password switches admin mode.
+                // The label follows once the dialog's modal loop has ended.
                 enter(AdminHelper.Password);
-                Assert.Equal(before == "Admin" ? "" : "Admin", UiThread.Run(() => label.Text));
+                string toggled = before == "Admin" ? "" : "Admin";
+                Assert.True(UiThread.WaitFor(() => label.Text == toggled, 5000));
                 enter(AdminHelper.Password);
-                Assert.Equal(before, UiThread.Run(() => label.Text));
+                Assert.True(UiThread.WaitFor(() => label.Text == before, 5000));
             }
         }
 
