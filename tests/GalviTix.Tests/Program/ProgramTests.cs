@@ -343,6 +343,7 @@ namespace GalviTix.Tests.Program
                     SessionForm form = window.OpenEthernet(instrument.Port);
                     window.Later(() => Field<ToolStripButton>(form.terminalControl, "toolStripButton1").PerformClick());
                     AnswerFileDialog(log);
+                    Assert.True(UiThread.WaitFor(() => form.Session.DataLogger.IsOpen, 5000));
                     Assert.True(Send(form, "TS?", "Time Set"));
                     session = form.Session;
                     port = session.Port;
