@@ -112,10 +112,11 @@ namespace GalviTix
     public bool AdminEnabled { get; set; }
 
     /// <summary>
-    /// The dock panel keeps its documents as docked windows, not as MDI children, so its active
-    /// document and its document list stand in for the active MDI child and the MDI children.
+    /// The dock panel keeps its documents as docked windows, not as MDI children, so the document
+    /// its document pane shows (else its active document) and its document list stand in for the
+    /// active MDI child and the MDI children.
     /// </summary>
-    private new Form ActiveMdiChild => dockPanel.ActiveDocument as Form;
+    private new Form ActiveMdiChild => (dockPanel.ActiveDocumentPane?.ActiveContent ?? dockPanel.ActiveDocument) as Form;
     private new Form[] MdiChildren => dockPanel.Documents.OfType<Form>().ToArray();
 
     //*****************************************************************************************************
@@ -179,6 +180,8 @@ namespace GalviTix
       // also moves keyboard focus into the session.
       dockPanel.ActiveDocumentChanged += DockPanel_ActiveDocumentChanged;
       dockPanel.ContentRemoved += Main_MdiChildActivate;
+      // A document's form is shown when its tab is clicked, even where no activation follows.
+      dockPanel.ContentAdded += (s, e) => e.Content.DockHandler.Form.VisibleChanged += Main_MdiChildActivate;
       
     }
 
@@ -415,11 +418,10 @@ namespace GalviTix
     //-----------------------------------------------------------------------------
     private bool IsItemEnabled()
     {
-      // The active document is preferred; when it is not a session form, the active MDI child is
-      // used instead. The result is true only for a session form whose port is open and is not an
+      // The result is true only for a session form whose port is open and is not an
       // Ethernet UDP port. Example: an open TCP Ethernet session gives true, an open UDP one gives
       // false, a closed serial one gives false.
-      Form frm = (Form)dockPanel.ActiveDocument;
+      Form frm = ActiveMdiChild;
       if (frm != null && frm.GetType() != typeof(SessionForm))
       {
         frm = ActiveMdiChild;
@@ -451,7 +453,7 @@ namespace GalviTix
       // Resolves the active form the same way as IsItemEnabled, then syncs layout checkmarks,
       // connection controls, item tags, the binary-send caption and the startup control.
       bool udp = false;
-      Form frm = (Form) dockPanel.ActiveDocument;
+      Form frm = ActiveMdiChild;
       if (frm != null && frm.GetType() != typeof(SessionForm))
       {
         frm = ActiveMdiChild;

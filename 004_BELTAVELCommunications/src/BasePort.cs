@@ -458,7 +458,12 @@ namespace BELTAVEL.Communications
             DateTime timeStart = DateTime.Now; bool waiting = true;
             while (waiting)
             {
-                Application.DoEvents();
+                // Messages are pumped only on a thread that runs a message loop; a script thread
+                // just waits a little.
+                if (Application.MessageLoop)
+                    Application.DoEvents();
+                else
+                    Thread.Sleep(1);
 
                 TimeSpan timespan = DateTime.Now - timeStart;
 

@@ -561,7 +561,11 @@ namespace BELTAVEL.AdvancedControls.Business
         /// </summary>
         private void ExecuteX()
         {
-            Application.Exit();
+            // The script runs on its own thread, so the main window is closed on the UI thread, which
+            // ends the program. Application.Exit is not used: Mono holds its lock on the open forms
+            // while they close, and closing the sessions waits for finalizers that need that lock.
+            TerminalControl terminal = Terminal;
+            terminal.BeginInvoke(new MethodInvoker(() => ((Form)terminal.TopLevelControl).Close()));
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 /*
- * The body of the firmware update dialog. StartFirmwareUpdate runs the update on a thread of its own:
- * it silences the terminal through the callback it is given, writes the package file to the
+ * The body of the firmware update dialog. StartFirmwareUpdate silences the terminal through the
+ * callback it is given and runs the update on a thread of its own: it writes the package file to the
  * instrument's port block by block while the progress bar and status text follow, then sends a
  * break and waits for the instrument's wake-up banner. The terminal is un-silenced whatever the
  * outcome, IsSuccessful tells whether the banner came back, a failure is shown in a message, and the
@@ -108,6 +108,8 @@ namespace BELTAVEL.AdvancedControls.Controls
         public void StartFirmwareUpdate(string fileName, BasePort port, Action<bool> setSilent, bool baudChange, bool inBootloader)
         {
             _isSuccessful = false;
+            if (setSilent != null)
+                setSilent(true);
             var thread = new Thread(() => UpdateFirmware(fileName, port, setSilent)) { IsBackground = true };
             thread.Start();
         }
@@ -118,8 +120,6 @@ namespace BELTAVEL.AdvancedControls.Controls
 
         private void UpdateFirmware(string fileName, BasePort port, Action<bool> setSilent)
         {
-            if (setSilent != null)
-                setSilent(true);
             try
             {
                 byte[] package = File.ReadAllBytes(fileName);

@@ -358,6 +358,7 @@ namespace BELTAVEL.AdvancedControls.Controls
 
                 comboBoxBaudRate.SelectedItem = "9600";
                 buttonConnect.Text = isConnected ? CommonStrings.Disconnect : CommonStrings.Connect;
+                _com = String.Empty;
 
                 return;
             }

@@ -83,7 +83,7 @@ namespace BELTAVEL.Controls.Common
             Font f = Font;
             e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            TextRenderer.DrawText(e.Graphics, text, f, e.Bounds, textColor, TextFormatFlags.Default);
+            TextRenderer.DrawText(e.Graphics, text, f, e.Bounds, textColor, TextFormatFlags.Default | TextFormatFlags.SingleLine);
             b.Dispose();
         }
 

@@ -610,6 +610,7 @@ namespace BELTAVEL.Data.PDDriver
 
         // Move to the EOF
         DataStream.Seek(0, SeekOrigin.End);
+        SizeGuess = 1;
 
         // Read the previous back from the end of the file
         return Previous();

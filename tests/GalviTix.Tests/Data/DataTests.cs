@@ -1,10 +1,12 @@
 /*
  * Tests of the data library: a PD0 ensemble built byte by byte, decoded and processed as a data
- * session does; settings put within and outside their limits; the beam to earth transformation;
- * the system model of a Workhorse deployment; and the PD0 converters and burst checks.
+ * session does; the days a recorded file spans, as the file browser reads them; settings put within
+ * and outside their limits; the beam to earth transformation; the system model of a Workhorse
+ * deployment; and the PD0 converters and burst checks.
  */
 using System;
 using System.IO;
+using BELTAVEL.Controls.Custom;
 using BELTAVEL.Data;
 using BELTAVEL.Data.DataTypes;
 using BELTAVEL.Data.PDDriver;
@@ -118,6 +120,37 @@ namespace GalviTix.Tests.Data
             Assert.Equal(2UL, average.Ensembles);
             Assert.Equal(0.2, average.VelocityProfile.Profile(0, 0), 3);
             Assert.Equal(0.05, average.VelocityProfile.Profile(2, 3), 3);
+        }
+
+        [Fact]
+        public void FileBrowserDaysRunFromTheFirstToTheLastEnsemble()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "galvitix-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                // Five ensembles one second apart.
+                using (var file = File.Create(Path.Combine(folder, "deploy.000")))
+                {
+                    for (ushort number = 1; number <= 5; number++)
+                    {
+                        byte[] ensemble = BuildPd0(number, Velocity(100));
+                        file.Write(ensemble, 0, ensemble.Length);
+                    }
+                }
+
+                var analyzer = new AdcpFileAnalyzer();
+                Assert.Equal(string.Empty, analyzer.SetPath(folder));
+                analyzer.GetBasicFileInfo();
+                AdcpFileAnalyzer.GetAdcpFileInfo(analyzer.Files[0], new Options());
+
+                Assert.True(analyzer.Files[0].IsAdcpFile);
+                Assert.Equal(4.0, analyzer.Files[0].Days * 86400, 3);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

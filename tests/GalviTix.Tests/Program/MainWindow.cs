@@ -34,7 +34,7 @@ namespace GalviTix.Tests.Program
 
         public SessionForm Active
         {
-            get { return UiThread.Run(() => Field<DockPanel>(Main, "dockPanel").ActiveDocument as SessionForm); }
+            get { return UiThread.Run(() => Call(Main, "get_ActiveMdiChild") as SessionForm); }
         }
 
         public IDockContent[] Documents
@@ -75,10 +75,20 @@ namespace GalviTix.Tests.Program
             UiThread.Run(() => Field<ToolStripItem>(Main, menuItem).PerformClick());
         }
 
-        /// <summary>Opens an Ethernet session from the start page and connects it to 127.0.0.1:port.</summary>
+        /// <summary>
+        /// Opens an Ethernet session from the start page (from New > Ethernet once the start page is
+        /// hidden) and connects it to 127.0.0.1:port.
+        /// </summary>
         public SessionForm OpenEthernet(int port, bool udp = false)
         {
-            UiThread.Run(() => Field<Button>(Field<StartupControl>(Main, "startupControl"), "buttonEthernet").PerformClick());
+            UiThread.Run(() =>
+            {
+                var startPage = Field<StartupControl>(Main, "startupControl");
+                if (startPage.Visible)
+                    Field<Button>(startPage, "buttonEthernet").PerformClick();
+                else
+                    Field<ToolStripItem>(Main, "newEthernetConnectionToolStripMenuItem").PerformClick();
+            });
             UiThread.Run(() =>
             {
                 var ethernet = Field<Control>(Main, "ethernetConnectionControl");

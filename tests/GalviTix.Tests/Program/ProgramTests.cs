@@ -77,6 +77,54 @@ namespace GalviTix.Tests.Program
         }
 
         [Fact]
+        public void ToolsActOnTheSessionWhoseTabIsShown()
+        {
+            using (var first = new InstrumentSimulator())
+            using (var second = new InstrumentSimulator())
+            using (var window = new MainWindow())
+            {
+                SessionForm one = window.OpenEthernet(first.Port);
+                SessionForm two = window.OpenEthernet(second.Port);
+                var port = Field<ComboBox>(Field<Control>(window.Main, "ethernetConnectionControl"), "comboBoxPort");
+
+                // Activate shows the form's tab, as a click on the tab does.
+                UiThread.Run(() => one.Activate());
+                Assert.Equal(first.Port.ToString(), UiThread.Run(() => port.Text));
+                UiThread.Run(() => two.Activate());
+                Assert.Equal(second.Port.ToString(), UiThread.Run(() => port.Text));
+
+                window.Later(() => Field<ToolStripItem>(window.Main, "pCTimeToADCPToolStripMenuItem").PerformClick());
+                Assert.True(second.WaitForLog("clock set", 10000));
+                Assert.DoesNotContain("clock set", first.Log);
+            }
+        }
+
+        [Fact]
+        public void SerialCaptionFollowsThePortAfterAnotherTab()
+        {
+            using (var serialInstrument = new InstrumentSimulator(SimulatorLink.Serial))
+            using (var instrument = new InstrumentSimulator())
+            using (var window = new MainWindow())
+            {
+                window.Click("newSerialConnectionToolStripMenuItem");
+                var serial = Field<Control>(window.Main, "serialConnectionControl");
+                UiThread.Run(() =>
+                {
+                    var ports = Field<ComboBox>(serial, "comboBoxComPort");
+                    ports.SelectedItem = ports.Items.Cast<object>().First(p => p.ToString() == serialInstrument.PortPath);
+                    Call(Field<Control>(serial, "buttonConnect"), "OnClick", EventArgs.Empty);
+                });
+                SessionForm serialSession = window.Active;
+                window.OpenEthernet(instrument.Port);
+
+                UiThread.Run(() => serialSession.Activate());
+
+                Assert.True(UiThread.Run(() => serialSession.Session.Port.IsOpen()));
+                Assert.Equal(BELTAVEL.CommonStrings.CommonStrings.Disconnect, UiThread.Run(() => Field<Control>(serial, "buttonConnect").Text));
+            }
+        }
+
+        [Fact]
         public void PortThatOpenedIsReopenedFromTheStartPage()
         {
             using (var instrument = new InstrumentSimulator())

@@ -55,13 +55,14 @@ namespace System.Windows.Forms
         }
 
         /// <summary>
-        /// Asks whether to overwrite (Yes) or append to (No) a file; the close button gives Cancel.
+        /// Asks whether to overwrite (Yes) or append to (No) a file; Escape or the close button gives Cancel.
         /// </summary>
         public static DialogResult OverwriteAppendCancel(string text, string caption)
         {
-            using (var form = new MessageExForm(caption, text, SystemIcons.Question.ToBitmap(), "Overwrite", "Append"))
+            using (var form = new MessageExForm(caption ?? "Question", text, SystemIcons.Question.ToBitmap(), "Overwrite", "Append"))
             {
                 FindButton(form, "buttonCancel").DialogResult = DialogResult.No;
+                form.CancelButton = FindButton(form, "buttonClose");
                 DialogResult result = form.ShowDialog();
                 return result == DialogResult.OK ? DialogResult.Yes : result;
             }
