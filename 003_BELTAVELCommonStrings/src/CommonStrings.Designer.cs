@@ -1,11 +1,3 @@
-/*
- * CommonStrings.Designer.cs
- *
- * Strongly typed access to the texts of CommonStrings.resx: one static property per text,
- * read through a ResourceManager in the UI culture of the current thread (or in Culture
- * when that is set). The texts are shared by all BELTAVEL libraries and by GalviTix.
- */
-
 namespace BELTAVEL.CommonStrings {
     using System;
     

@@ -1743,7 +1743,7 @@ namespace BELTAVEL.Communications
             deployment.GetSettingValue(BELTAVEL.Data.DataTypes.SettingId.SpeedLimit, ref speedLimit);
 
             double wvCorr = 0.0;
-            deployment.GetSettingValue(BELTAVEL.Data.DataTypes.SettingId.WaterVelocityCorrection, ref wvCorr);
+            deployment.GetSettingValue(BELTAVEL.Data.DataTypes.SettingId.SpeedLimit, ref wvCorr);
 
             //Select the application
             if (useModePer < 1.0)

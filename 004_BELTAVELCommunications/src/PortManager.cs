@@ -15,11 +15,6 @@ namespace BELTAVEL.Communications
 {
     public class PortManager
     {
-        /// <summary>
-        /// Length of the recent-port list
-        /// </summary>
-        public const int MaxRecentPorts = 10;
-
         private readonly IPortSettings _settings;
         private readonly List<BasePort> _ports = new List<BasePort>();
 
@@ -159,8 +154,6 @@ namespace BELTAVEL.Communications
             while (recent.Contains(line))
                 recent.Remove(line);
             recent.Insert(0, line);
-            while (recent.Count > MaxRecentPorts)
-                recent.RemoveAt(recent.Count - 1);
 
             _settings.UpdateMRUFlag();
         }

@@ -1639,7 +1639,6 @@ namespace BELTAVEL.Data
                 Settings.Add(new Setting(SettingId.SDI12BreakLength, "SDI-12 break length", "", new DataTypes.Limits(0, 255, 0), typeof(Int32), DataTypes.UnitsType.None));
                 Settings.Add(new Setting(SettingId.UseWorkhorseAmb, "Use Workhorse ambiguity velocity", "", new DataTypes.Limits(0, 1, 0), typeof(Boolean), DataTypes.UnitsType.None));
                 Settings.Add(new Setting(SettingId.SpeedLimit, "Speed limit", "", new DataTypes.Limits(0, 1, 0), typeof(Boolean), DataTypes.UnitsType.None));
-                Settings.Add(new Setting(SettingId.WaterVelocityCorrection, "Water velocity correction", "", new DataTypes.Limits(0, 1, 0), typeof(Boolean), DataTypes.UnitsType.None));
             }
             catch (Exception)
             {

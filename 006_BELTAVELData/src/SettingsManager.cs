@@ -1,8 +1,3 @@
-/*
- * Base of Deployment and Processing: holds the list of settings, looks them up, reads and writes
- * their values through the Validator (limits and display units) and raises DataChange after each
- * change. Dependent checks (VerifyDependentParameters) run after every accepted input.
- */
 using System;
 using System.Collections.Generic;
 using BELTAVEL.Data.DataTypes;

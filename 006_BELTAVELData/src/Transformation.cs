@@ -1,10 +1,3 @@
-/*
- * Transforms four-beam ADCP velocities between beam, instrument, ship and earth coordinates.
- * Beam to instrument uses the nominal Janus matrix of the beam angle and head geometry
- * (convex/concave); instrument to ship and earth use pitch, roll (180 degrees added for an
- * up-looking head) and heading. With one bad beam the 3-beam solution rebuilds it from the
- * other three so that the error velocity is zero; with more bad beams the result is bad (NaN).
- */
 using System;
 using BELTAVEL.Data.PDDriver;
 

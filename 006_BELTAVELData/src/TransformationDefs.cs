@@ -1,8 +1,3 @@
-/*
- * Indexes and constants of the velocity transformation: the order of the four velocity
- * components (East/X, North/Y, Up/Z, Error), the bank of a flow record, the LADCP water mode
- * and the beam count of a PD0 profile.
- */
 namespace BELTAVEL.Data
 {
     /// <summary>

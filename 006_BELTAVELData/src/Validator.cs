@@ -1,8 +1,3 @@
-/*
- * Errors of the settings of a SettingsManager. ValidateInput checks a value against the
- * setting's type and limits (user input is given in display units); AddError files errors of
- * checks that depend on other settings, which are cleared before each new dependent check.
- */
 using System;
 using System.Collections.Generic;
 using System.Globalization;

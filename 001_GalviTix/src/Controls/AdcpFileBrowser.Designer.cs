@@ -1,6 +1,3 @@
-/*
- * Layout of the file browser dialog: folder box, Browse button and the file list.
- */
 namespace GalviTix.Controls
 {
     partial class AdcpFileBrowser

@@ -1,6 +1,3 @@
-/*
- * Layout of the compass calibration dialog: the calibration wizard filling the window.
- */
 namespace GalviTix.Controls
 {
     partial class CompassCalForm

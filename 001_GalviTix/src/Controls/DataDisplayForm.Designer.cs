@@ -1,6 +1,3 @@
-/*
- * Layout of the PD0 file window: status line above the ensemble display.
- */
 namespace GalviTix.Controls
 {
     partial class DataDisplayForm

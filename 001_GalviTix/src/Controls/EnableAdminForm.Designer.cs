@@ -1,6 +1,3 @@
-/*
- * Layout of the admin dialog: password box, admin mode box, error line, OK and Cancel.
- */
 namespace GalviTix.Controls
 {
     partial class EnableAdminForm

@@ -1,6 +1,3 @@
-/*
- * Layout of the ensemble display: one caption and value pair for each shown quantity.
- */
 namespace GalviTix.Controls
 {
     partial class EnsembleDisplayControl

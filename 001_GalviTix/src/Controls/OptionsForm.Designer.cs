@@ -1,6 +1,3 @@
-/*
- * Layout of the settings dialog: three option boxes with OK and Cancel.
- */
 namespace GalviTix.Controls
 {
     partial class OptionsForm

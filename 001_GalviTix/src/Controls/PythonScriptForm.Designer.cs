@@ -1,6 +1,3 @@
-/*
- * Layout of the left-docked editor window: one script editor filling it.
- */
 namespace GalviTix.Controls
 {
     partial class PythonScriptForm

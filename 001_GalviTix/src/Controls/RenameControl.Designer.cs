@@ -1,6 +1,3 @@
-/*
- * Layout of the rename bar: name box with OK and Cancel.
- */
 namespace GalviTix.Controls
 {
     partial class RenameControl

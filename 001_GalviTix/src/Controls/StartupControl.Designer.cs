@@ -1,6 +1,3 @@
-/*
- * Layout of the start page: title, new serial and new Ethernet buttons, recent port list.
- */
 namespace GalviTix.Controls
 {
     partial class StartupControl

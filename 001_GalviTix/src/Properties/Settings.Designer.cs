@@ -1,8 +1,3 @@
-/*
- * The typed half of the application settings: the shared Default instance and the user-scoped
- * values (recent ports, command history and the options the user changes), with the defaults of
- * Settings.settings.
- */
 namespace GalviTix.Properties
 {
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase

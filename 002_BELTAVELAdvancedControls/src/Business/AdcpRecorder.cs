@@ -1,13 +1,12 @@
-/*
- * The instrument recorder as a session sees it: the communicator of the instrument's port, whose
- * received data is passed on through DataReceived, and the state of a recorder download. A download
- * is cancelled the way a YModem receiver aborts: two CAN bytes to the instrument.
- */
 using System;
 using BELTAVEL.Communications;
 
 namespace BELTAVEL.AdvancedControls.Business
 {
+    /// <summary>
+    /// The instrument recorder as a session sees it: the communicator of its port and the state
+    /// of a download.
+    /// </summary>
     public class AdcpRecorder
     {
         private const byte CAN = 0x18;

@@ -1,13 +1,11 @@
-/*
- * Base of the ASCII exports a session runs over a PD0 file (Session.Export). The session calls
- * InitializeExportSettings once, ExportDescription with the first processed ensemble to write the
- * header, then ExportToASCII for every processed ensemble in the file.
- */
 using System.IO;
 using BELTAVEL.Data;
 
 namespace BELTAVEL.AdvancedControls.Business
 {
+    /// <summary>
+    /// Base of the ASCII exports a session runs over a PD0 file.
+    /// </summary>
     public abstract class BaseExport
     {
         /// <summary>

@@ -1,9 +1,8 @@
-/*
- * Common base of the sessions SessionManager keeps. A session is in use from its creation until the
- * window that shows it closes and clears InUse; SessionManager then calls Cleanup and drops it.
- */
 namespace BELTAVEL.AdvancedControls.Business
 {
+    /// <summary>
+    /// Common base of the sessions SessionManager keeps.
+    /// </summary>
     public abstract class BaseSession
     {
         protected BaseSession()

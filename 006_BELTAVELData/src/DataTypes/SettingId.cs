@@ -192,7 +192,6 @@ namespace BELTAVEL.Data.DataTypes
         SDI12BreakLength,
         UseWorkhorseAmb,
         SpeedLimit,
-        WaterVelocityCorrection,
         LastDeploymentSetting, //StandAlone settings end
 
 

@@ -1,7 +1,3 @@
-/*
- * Running statistics of one sensor value over ensembles: count, minimum, maximum, mean and
- * standard deviation, updated one value at a time. Bad values (NaN) are not counted.
- */
 using System;
 
 namespace BELTAVEL.Data.PDDriver
@@ -11,8 +7,6 @@ namespace BELTAVEL.Data.PDDriver
   /// </summary>
   public class Statistics
   {
-    private double _sumSquares;
-
     public Statistics()
     {
       Reset();
@@ -24,14 +18,6 @@ namespace BELTAVEL.Data.PDDriver
     public double Mean { get; private set; }
 
     /// <summary>
-    /// Sample standard deviation
-    /// </summary>
-    public double StdDev
-    {
-      get { return Count > 1 ? Math.Sqrt(_sumSquares / (Count - 1)) : 0; }
-    }
-
-    /// <summary>
     /// Clear the statistics
     /// </summary>
     public void Reset()
@@ -40,7 +26,6 @@ namespace BELTAVEL.Data.PDDriver
       Min = double.NaN;
       Max = double.NaN;
       Mean = 0;
-      _sumSquares = 0;
     }
 
     /// <summary>
@@ -54,9 +39,7 @@ namespace BELTAVEL.Data.PDDriver
       Count++;
       Min = (Count == 1) ? value : Math.Min(Min, value);
       Max = (Count == 1) ? value : Math.Max(Max, value);
-      double delta = value - Mean;
-      Mean += delta / Count;
-      _sumSquares += delta * (value - Mean);
+      Mean += (value - Mean) / Count;
     }
   }
 }

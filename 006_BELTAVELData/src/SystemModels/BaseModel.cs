@@ -1,9 +1,3 @@
-/*
- * Base of the system models (SystemModel, PinnacleModel, ChannelMasterModel): creates the model
- * results every model fills, runs the calculation in data-flow order (range, standard deviation
- * and transmit, power and memory, validation), recalculates when its Deployment changes, and
- * supplies the sea-water speed of sound and absorption used by the models and data processing.
- */
 using System;
 using System.Collections.Generic;
 using BELTAVEL.Data.DataTypes;
@@ -12,6 +6,10 @@ namespace BELTAVEL.Data.SystemModels
 {
     using CommonStrings = global::BELTAVEL.CommonStrings.CommonStrings;
 
+    /// <summary>
+    /// Base of the system models: runs their calculation and recalculates when the Deployment
+    /// changes.
+    /// </summary>
     public abstract class BaseModel
     {
         private Deployment _deployment;

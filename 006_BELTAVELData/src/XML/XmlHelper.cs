@@ -1,6 +1,3 @@
-/*
- * Reads values from XML nodes of the program's settings files.
- */
 using System.Xml;
 
 namespace BELTAVEL.Data.XML

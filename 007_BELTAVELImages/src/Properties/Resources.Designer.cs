@@ -1,8 +1,3 @@
-/*
- * Resources.Designer.cs
- * Strongly typed access to the shared images of the BELTAVEL tools (Resources.resx): tool strip,
- * button and logo pictures used by the terminal program and its control libraries.
- */
 namespace BELTAVEL.Images.Properties
 {
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]

@@ -257,7 +257,7 @@ namespace GalviTix.Tests.Program
         }
 
         [Fact]
-        public void FindAdcpKeepsTheBaudRateThatAnswers()
+        public void FindAdcpRunsTheBaudSearchAndKeepsABaud()
         {
             using (var instrument = new InstrumentSimulator(SimulatorLink.Serial))
             using (var window = new MainWindow())
