@@ -55,7 +55,8 @@ namespace System.Windows.Forms
         }
 
         /// <summary>
-        /// Asks whether to overwrite (Yes) or append to (No) a file; Escape or the close button gives Cancel.
+        /// Asks whether to overwrite (Yes) or append to (No) a file; Escape or the close button gives
+        /// Cancel.
         /// </summary>
         public static DialogResult OverwriteAppendCancel(string text, string caption)
         {
