@@ -418,7 +418,8 @@ namespace GalviTix
     //-----------------------------------------------------------------------------
     private bool IsItemEnabled()
     {
-      // The result is true only for a session form whose port is open and is not an
+      // The shown document is preferred; when it is not a session form, the active MDI child is
+      // used instead. The result is true only for a session form whose port is open and is not an
       // Ethernet UDP port. Example: an open TCP Ethernet session gives true, an open UDP one gives
       // false, a closed serial one gives false.
       Form frm = ActiveMdiChild;
