@@ -47,12 +47,10 @@ namespace GalviTix.Controls
 		{
 			try
 			{
-				Microsoft.Win32.RegistryKey superparent = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegistryPath);
-
+				using (Microsoft.Win32.RegistryKey superparent = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegistryPath))
 				if (superparent != null)
 				{
-					Microsoft.Win32.RegistryKey parent = superparent.CreateSubKey(RegistryNode);
-
+					using (Microsoft.Win32.RegistryKey parent = superparent.CreateSubKey(RegistryNode))
 					if (parent != null)
 					{
 						parent.SetValue(setting, key);
@@ -75,12 +73,10 @@ namespace GalviTix.Controls
 				enabled = null;
 				password = null;
 
-				Microsoft.Win32.RegistryKey superparent = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegistryPath, WRITEABLE);
-
+				using (Microsoft.Win32.RegistryKey superparent = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegistryPath, WRITEABLE))
 				if (superparent != null)
 				{
-					Microsoft.Win32.RegistryKey parent = superparent.OpenSubKey(RegistryNode, WRITEABLE);
-
+					using (Microsoft.Win32.RegistryKey parent = superparent.OpenSubKey(RegistryNode, WRITEABLE))
 					if (parent != null)
 					{
 						if (parent.ValueCount > 0)
