@@ -140,7 +140,6 @@ namespace GalviTix
             this.toolStripSeparatorEthernet});
       this.ethernetToolStripMenuItem.Image = BELTAVEL.Images.Properties.Resources.ethernet0;
       this.ethernetToolStripMenuItem.Name = "ethernetToolStripMenuItem";
-      this.ethernetToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E)));
       this.ethernetToolStripMenuItem.Size = new System.Drawing.Size(158, 22);
       this.ethernetToolStripMenuItem.Text = "Ethernet";
       this.ethernetToolStripMenuItem.DropDownOpened += new System.EventHandler(this.EthernetToolStripMenuItem_DropDownOpened);
