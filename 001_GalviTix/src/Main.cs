@@ -1223,13 +1223,14 @@ namespace GalviTix
     {
       try
       {
-        // Any exception from creating or showing the browser is caught and dropped without a
+        // Any exception from creating or showing the browser is caught and shown as an error
         // message.
         var fileBrowserForm = new AdcpFileBrowser();
         fileBrowserForm.ShowDialog(this);
       }
-      catch (Exception)
+      catch (Exception ex)
       {
+        MessageBoxEx.Error(ex.Message);
       }
     }
 
@@ -1419,8 +1420,9 @@ namespace GalviTix
         var fileBrowserForm = new AdcpFileBrowser();
         fileBrowserForm.ShowDialog(this);
       }
-      catch (Exception)
+      catch (Exception ex)
       {
+        MessageBoxEx.Error(ex.Message);
       }
     }
 
@@ -1463,7 +1465,7 @@ namespace GalviTix
           }
 
           // Send the file
-          string msg = string.Format("[Sending binary file " + _lastBinaryFile + "]");
+          string msg = "[Sending binary file " + _lastBinaryFile + "]";
           if (sForm.Terminal != null)
           {
             // The notice is appended through BeginInvoke on the terminal control.
@@ -1474,7 +1476,7 @@ namespace GalviTix
           }
           sendBinaryFileToolStripMenuItem.Text = "Stop Sending File";
           // The transfer runs on the worker thread; this handler returns at once.
-          backgroundWorker.RunWorkerAsync();
+          backgroundWorker.RunWorkerAsync(session);
         }
         catch (Exception ex)
         {
@@ -1507,9 +1509,9 @@ namespace GalviTix
     {
       try
       {
-        // Sends to the session whose form is active when the worker runs; any exception in the
-        // transfer is caught and ends it silently.
-        Session session = ((SessionForm)ActiveMdiChild).Session;
+        // Sends to the session passed in when the worker was started; any exception in the
+        // transfer ends it and is reported when the worker completes.
+        Session session = e.Argument as Session;
 
         if (session != null && session.Port.IsOpen())
         {
@@ -1546,6 +1548,7 @@ namespace GalviTix
       }
       catch (Exception)
       {
+        throw;
       }
     }
 
@@ -1557,6 +1560,8 @@ namespace GalviTix
       // BackgroundWorker raises this on the UI thread, so the caption can be reset directly,
       // whether the transfer finished or was stopped.
       sendBinaryFileToolStripMenuItem.Text = "Send Binary File";
+      if (e.Error != null)
+        MessageBoxEx.Error(CommonStrings.Err_ErrorOpeningReadingFile + " - " + _lastBinaryFile + " (" + e.Error.Message + ")");
     }
 
     //-----------------------------------------------------------------------------
@@ -1565,8 +1570,13 @@ namespace GalviTix
     public void SetSilent(bool silent)
     {
       // Can be called from another thread; it is handed to FirmwareUpdateForm as a callback. In
-      // that case it re-posts itself to the terminal control's thread with BeginInvoke and sets
+      // that case it re-posts itself to this form's thread with BeginInvoke and sets
       // Silent there. It always acts on the active MDI child.
+      if (InvokeRequired)
+      {
+        BeginInvoke(new Action<bool>(SetSilent), new object[]{silent});
+        return;
+      }
       SessionForm sForm = (SessionForm)ActiveMdiChild;
       if (sForm.terminalControl.InvokeRequired)
       {
