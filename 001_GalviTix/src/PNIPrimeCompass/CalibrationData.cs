@@ -241,7 +241,7 @@ namespace GalviTix.PNIPrimeCompass
       else
       {
         csvText += "Compass calibrated on " + CalibrationData.FormatTime(results.MagCalTime) + Environment.NewLine;
-        csvText += "Calibration " + ((results.Status == CalibrationStatus.Passed) ? "PASSED" : "MARGINAL") + Environment.NewLine;
+        csvText += "Calibration " + ((results.Status == CalibrationStatus.Passed) ? "PASSED" : (results.Status == CalibrationStatus.Failed) ? "FAILED" : "MARGINAL") + Environment.NewLine;
         csvText += "Standard deviation " + results.StdDevErr.ToString("N2") + " (" + results.StdDevPoints + " points)" + Environment.NewLine;
         csvText += "X-Y coverage " + results.XyCoverage.ToString("N2") + " (" + results.XYCoveragePoints + " points)" + Environment.NewLine;
         csvText += "Z coverage " + results.ZCoverage.ToString("N2") + " (" + results.ZCoveragePoints + " points)" + Environment.NewLine;
@@ -561,6 +561,7 @@ namespace GalviTix.PNIPrimeCompass
           }
           catch (Exception)
           {
+            results = null;
           }
         }
       }
@@ -594,6 +595,7 @@ namespace GalviTix.PNIPrimeCompass
           }
           catch (Exception)
           {
+            results = null;
           }
         }
       }
