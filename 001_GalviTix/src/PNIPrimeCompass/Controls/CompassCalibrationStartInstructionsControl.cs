@@ -226,6 +226,8 @@ namespace GalviTix.PNIPrimeCompass.Controls
 
             }
 
+            saveFileDialog.Dispose();
+
 
         }
 
