@@ -339,6 +339,7 @@ namespace GalviTix.PNIPrimeCompass.Controls {
                 // exactly 40, and 40 by FACE_R for any other angle.
                 Rectangle rectCtrl = new Rectangle(x, y - FACE_R, angle == 40.0 ? 35 : 40 , angle == 40.0 ? 40 : FACE_R);
                 graphics.DrawString(txt, bigFont, Brushes.Black, rectCtrl, format);
+                format.Dispose();
             }
         }
         /// <summary>
@@ -411,6 +412,7 @@ namespace GalviTix.PNIPrimeCompass.Controls {
                 ++actualOrder;
                 if( actualOrder >= 4 ) actualOrder = 0;
             }
+            format.Dispose();
         }
 
         /// <summary>
@@ -484,6 +486,7 @@ namespace GalviTix.PNIPrimeCompass.Controls {
                     graphics.DrawString(txt, bigFont, Brushes.Black, rectCtrl1, format);            
                 }
             }
+            format.Dispose();
         }
 
         /// <summary>
@@ -520,6 +523,7 @@ namespace GalviTix.PNIPrimeCompass.Controls {
 
                     Rectangle rectCtrl1 = new Rectangle(X, Y, sizeString.Width, sizeString.Height);
                     graphics.DrawString(txt, bigFont, Brushes.Black, rectCtrl1, format);
+                    format.Dispose();
                 }
         #endregion
 
