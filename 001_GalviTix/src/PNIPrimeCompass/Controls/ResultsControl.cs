@@ -46,6 +46,13 @@ namespace GalviTix.PNIPrimeCompass.Controls {
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
             font = new Font(labelStdDev.Font, FontStyle.Bold);
             lastScore = null;
+            Disposed += delegate {
+                redBrush.Dispose();
+                greenBrush.Dispose();
+                yellowBrush.Dispose();
+                font.Dispose();
+                graphics.Dispose();
+            };
         }
 
         #endregion
@@ -103,6 +110,7 @@ namespace GalviTix.PNIPrimeCompass.Controls {
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
             graphics.DrawString(score.ToString(), font, Brushes.White, r, format);
+            format.Dispose();
         }
 
         private void PlotFinalStatus(Rectangle rectangle, CalibrationStatus status) {
@@ -118,6 +126,7 @@ namespace GalviTix.PNIPrimeCompass.Controls {
             format.LineAlignment = StringAlignment.Center;
             // The disk shows the enum member's name as its text.
             graphics.DrawString(status.ToString(), font, Brushes.White, rectangle, format);
+            format.Dispose();
         }
 
         /// <summary>
