@@ -29,9 +29,9 @@ namespace GalviTix.PNIPrimeCompass.Controls {
         }
 
         protected override void OnKeyDown( KeyEventArgs ke ) {
-            // Swallowing Ctrl+Tab stops the keyboard from moving to the next page. All other keys
-            // go on to the base handler.
-            if( ke.Control && ke.KeyCode == Keys.Tab )
+            // Swallowing Ctrl+Tab, Ctrl+PageUp and Ctrl+PageDown stops the keyboard from moving
+            // between pages. All other keys go on to the base handler.
+            if( ke.Control && ( ke.KeyCode == Keys.Tab || ke.KeyCode == Keys.PageUp || ke.KeyCode == Keys.PageDown ) )
                 return;
             base.OnKeyDown( ke );
         }
