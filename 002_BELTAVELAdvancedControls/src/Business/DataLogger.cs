@@ -104,6 +104,7 @@ namespace BELTAVEL.AdvancedControls.Business
         /// <returns></returns>
         public bool Open(string name, bool overwrite = false)
         {
+            Close();
             try
             {
                 _stream = new FileStream(name, overwrite ? FileMode.Create : FileMode.Append, FileAccess.Write, FileShare.Read);
@@ -136,6 +137,7 @@ namespace BELTAVEL.AdvancedControls.Business
                 {
                     _stream.Write(data, 0, data.Length);
                     Size = _stream.Position;
+                    return true;
                 }
                 catch (Exception e)
                 {
