@@ -105,6 +105,12 @@ namespace BELTAVEL.AdvancedControls.Business
             
             AdcpRecorder.DataReceived -= OnDataReceived;
 
+            if (_port != null)
+            {
+                _port.StatusChanged -= OnPortStatusChanged;
+                _port.DataReceived -= OnDataReceived;
+            }
+
             if (AdcpRecorder.AdcpCommunicator != null && AdcpRecorder.IsDownloading)
             {
                 AdcpRecorder.CancelDownload();
