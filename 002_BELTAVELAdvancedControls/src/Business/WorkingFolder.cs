@@ -96,9 +96,11 @@ namespace BELTAVEL.AdvancedControls.Business
             if (result == DialogResult.OK)
             {
                 Path = dlg.SelectedPath;
+                dlg.Dispose();
                 return true;
             }
 
+            dlg.Dispose();
             return false;
         }
 
