@@ -283,6 +283,7 @@ namespace BELTAVEL.AdvancedControls.Controls
         {
             this.buttonDownload.Enabled = false;
             buttonSelectAll.Enabled = false;
+            buttonGetInfo.Enabled = false;
             //use the linq language to find controls
             var recorderControls = tableLayoutPanel.Controls.OfType<RecorderFileControl>();
             foreach (var recorderFileControl in recorderControls)
@@ -474,7 +475,7 @@ namespace BELTAVEL.AdvancedControls.Controls
         private void ClearRecorderControls()
         {
             //unsubscribe the recorder file controls in the table layout panel
-            var recorderControls = tableLayoutPanel.Controls.OfType<RecorderFileControl>();
+            var recorderControls = tableLayoutPanel.Controls.OfType<RecorderFileControl>().ToList();
             foreach (var recorderFileControl in recorderControls)
             {
                 // Handlers are removed before the rows are discarded, so the old controls can no
@@ -482,8 +483,12 @@ namespace BELTAVEL.AdvancedControls.Controls
                 recorderFileControl.SelectionChanged -= recorderFileControl_SelectionChanged;
             }
 
-            // Controls.Clear removes the rows from the table without disposing them.
+            // Controls.Clear removes the rows from the table, and they are then disposed.
             tableLayoutPanel.Controls.Clear();
+            foreach (var recorderFileControl in recorderControls)
+            {
+                recorderFileControl.Dispose();
+            }
         }
         /// <summary>
         /// Update the file selection and total file size
