@@ -79,6 +79,7 @@ namespace BELTAVEL.AdvancedControls.Controls
         {
             set
             {
+                bool wasOnlyTcp = _onlyTcp;
                 _onlyTcp = value;
 
                 int  x = comboBoxAddress.Location.X;
@@ -97,9 +98,16 @@ namespace BELTAVEL.AdvancedControls.Controls
     
                 if (!_onlyTcp)
                 {
+                    if (wasOnlyTcp)
+                    {
+                        // Restore the Address text box and Port text box to the designer layout
+                        comboBoxAddress.Size = new System.Drawing.Size(addressBoxWidth - protocalBoxWidth - portOffset, addressBoxHeight);
+                        comboBoxPort.Location = new System.Drawing.Point(portBoxLocation - protocalBoxWidth - portOffset, y);
+                    }
+
                     comboBoxProtocol.Visible = true;
                 }
-                else
+                else if (!wasOnlyTcp)
                 {
                     // Re-shape the Address text box and Port text box
                     comboBoxAddress.Size = new System.Drawing.Size(addressBoxWidth + protocalBoxWidth + portOffset,addressBoxHeight);
@@ -203,6 +211,9 @@ namespace BELTAVEL.AdvancedControls.Controls
                 }
                 catch (Exception)
                 {
+                    Cursor.Current = Cursors.Default;
+                    MessageBoxEx.Error(BELTAVEL.CommonStrings.CommonStrings.Err_FailedToOpenPort + @" " + hostOrIp + @":" + portStr);
+                    return;
                 }
             }
             else
@@ -228,7 +239,9 @@ namespace BELTAVEL.AdvancedControls.Controls
             }
             catch (Exception)
             {
-                
+                Cursor.Current = Cursors.Default;
+                MessageBoxEx.Error(BELTAVEL.CommonStrings.CommonStrings.Err_FailedToOpenPort + @" " + hostOrIp + @":" + portStr);
+                return;
             }
             
             OnPortOpened(_activePort);
