@@ -228,7 +228,7 @@ namespace BELTAVEL.AdvancedControls.Controls
         public void SwitchPortConnectionStatus()
         {
             // A baud rate must also be selected, since its text is parsed below.
-            if (comboBoxComPort.SelectedItem == null)
+            if (comboBoxComPort.SelectedItem == null || comboBoxBaudRate.SelectedItem == null)
                 return;
 
             string com = comboBoxComPort.SelectedItem.ToString();
@@ -267,6 +267,8 @@ namespace BELTAVEL.AdvancedControls.Controls
             }
             catch (Exception)
             {
+                MessageBoxEx.Error(CommonStrings.Err_FailedToOpenPort + " " + com, null);
+                return;
             }
 
             OnPortOpened(_activePort);
@@ -355,6 +357,10 @@ namespace BELTAVEL.AdvancedControls.Controls
             if (_activePort == null || _activePort.GetType() != typeof(BELTAVELSerialPort))
             {
                 SetComboBoxComPortStatus();
+                comboBoxComPort.Enabled = true;
+                comboBoxBaudRate.Enabled = true;
+                _connected = false;
+                _baud = 0;
 
                 comboBoxBaudRate.SelectedItem = "9600";
                 buttonConnect.Text = isConnected ? CommonStrings.Disconnect : CommonStrings.Connect;
@@ -495,6 +501,8 @@ namespace BELTAVEL.AdvancedControls.Controls
                             // opens a new port from those selections.
                             if (returnValue.Contains("RD Instruments"))
                             {
+                                if (_activePort != null)
+                                    _activePort.StatusChanged -= OnPortStatusChanged;
                                 _activePort = tempport;
                                 tempport.Close();
                                 UpdateUiToActivePortFunc();
@@ -519,6 +527,8 @@ namespace BELTAVEL.AdvancedControls.Controls
         protected override void Dispose(bool disposing)
         {            
             {
+                if (disposing && _activePort != null)
+                    _activePort.StatusChanged -= OnPortStatusChanged;
                 // Standard designer disposal of container components before the base control.
                 if (disposing && (components != null))
                 {
