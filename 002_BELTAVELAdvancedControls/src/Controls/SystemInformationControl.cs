@@ -68,6 +68,9 @@ namespace BELTAVEL.AdvancedControls.Controls
             set { labelNumberOfBeams.Visible = value; }
         }
 
+        private bool hasFirmwareLink;
+        private bool firmwareUpdateHidden;
+
         /// <summary>
         /// Gets or sets if firmware control is visible.
         /// </summary>
@@ -75,10 +78,9 @@ namespace BELTAVEL.AdvancedControls.Controls
         public bool FirmwareUpdateVisible
         {
             get { return labelDescFirmUpdate.Visible; }
-            // The setter also changes the info label, but the getter reads only the caption, and
-            // the link label is never touched here, so UpdateLink still decides which of link or
-            // info label appears.
-            set { labelDescFirmUpdate.Visible = value; labelInfo.Visible = value; }
+            // The setter also changes the info label or the link label, but the getter reads only
+            // the caption, and UpdateLink still decides which of link or info label appears.
+            set { firmwareUpdateHidden = !value; labelDescFirmUpdate.Visible = value; labelInfo.Visible = value && !hasFirmwareLink; linkLabel.Visible = value && hasFirmwareLink; }
         }
         #endregion
 
@@ -98,16 +100,18 @@ namespace BELTAVEL.AdvancedControls.Controls
         {
             set
             {
-                // A null or empty link hides the link and shows the info label instead, even if
+                // A null or empty link hides the link and shows the info label instead, unless
                 // FirmwareUpdateVisible was set to false.
                 if (string.IsNullOrEmpty(value))
                 {
-                    labelInfo.Visible = true;
+                    hasFirmwareLink = false;
+                    labelInfo.Visible = !firmwareUpdateHidden;
                     linkLabel.Visible = false;
                 }
                 else
                 {
-                    linkLabel.Visible = true;
+                    hasFirmwareLink = true;
+                    linkLabel.Visible = !firmwareUpdateHidden;
                     linkLabel.Text = value;
                     // Text is set first so the label has a link to index; the address is stored in
                     // LinkData, which the click handler reads back.
