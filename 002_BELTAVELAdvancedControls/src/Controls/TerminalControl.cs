@@ -366,10 +366,10 @@ namespace BELTAVEL.AdvancedControls.Controls {
     }
 
     /// <summary>
-    /// The background is set directly: white when open, light yellow if disabled, and light gray
-    /// when closed. When the call comes from another thread, enabling of the command box is posted
-    /// to the UI thread with BeginInvoke. A closed port disables the box and clears any half-typed
-    /// command.
+    /// The background is set together with the command box: white when open, light yellow if
+    /// disabled, and light gray when closed. When the call comes from another thread, both are posted
+    /// to the UI thread with BeginInvoke; otherwise they run at once. A closed port disables the box
+    /// and clears any half-typed command.
     /// </summary>
     private void OnPortStatusChanged() {
       if (_port == null)
@@ -377,14 +377,13 @@ namespace BELTAVEL.AdvancedControls.Controls {
 
       bool isOpen = _port.IsOpen();
 
-      if (isOpen)
-        this.textBoxReceived.BackColor = disabled ? Color.LightYellow : Color.White;
-      else
-        this.textBoxReceived.BackColor = Color.LightGray;
-
       try {
-        if (this.InvokeRequired) {
-          this.textBoxReceived.BeginInvoke(new EventHandler(delegate {
+        EventHandler update = delegate {
+            if (isOpen)
+              this.textBoxReceived.BackColor = disabled ? Color.LightYellow : Color.White;
+            else
+              this.textBoxReceived.BackColor = Color.LightGray;
+
             if (isOpen) {
               this.toolStripBottom.Enabled = true;
               this.textBoxReceived.Enabled = true;
@@ -395,8 +394,11 @@ namespace BELTAVEL.AdvancedControls.Controls {
               this.commandHistoryControl.comboBox.Enabled = false;
               this.commandHistoryControl.comboBox.Text = string.Empty;
             }
-          }));
-        }
+        };
+        if (this.InvokeRequired)
+          this.textBoxReceived.BeginInvoke(update);
+        else
+          update(this, EventArgs.Empty);
       }
       catch (Exception e) { }
     }
@@ -426,10 +428,12 @@ namespace BELTAVEL.AdvancedControls.Controls {
       if (!logging)
         data = e.ReceivedData();
 
-      if (ShowHex)
-        ProcessDataHex(data);
-      else
-        ProcessData(data);
+      lock (_lock) {
+        if (ShowHex)
+          ProcessDataHex(data);
+        else
+          ProcessData(data);
+      }
 
       this.ReadyForUpdate = true;
 
@@ -447,6 +451,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
         try { LockWindowUpdate(this.textBoxReceived.Handle); } catch (EntryPointNotFoundException) { }
 
 
+        lock (_lock) {
         int linesCount = _lines.Count;
 
         if (linesCount > 0) {
@@ -466,6 +471,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
         }
         else
           this.textBoxReceived.Text = "";
+        }
 
         // Clears the undo history that each replacement of Text would otherwise build up.
         this.textBoxReceived.ClearUndo();
@@ -517,8 +523,8 @@ namespace BELTAVEL.AdvancedControls.Controls {
     /// <summary>
     /// Case-insensitive search of the displayed text that starts after the current selection and
     /// wraps to the top when no match lies beyond it. With text "ab ab", search "ab" and caret at
-    /// 0, the search begins at 0+2+1=3, finds "ab" at offset 0 of the rest and selects from 3. A
-    /// second search starts at 6, past the end, so it wraps and selects from 0. With no match the
+    /// 0, the search begins at 0+2=2, finds "ab" at offset 1 of the rest and selects from 3. A
+    /// second search starts at 5, the end, so it wraps and selects from 0. With no match the
     /// caret goes to the end and false is returned.
     /// </summary>
     private bool FindText(string text) {
@@ -533,7 +539,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
           var newcontent = content;
 
           if (index >= 0) {
-            var nextpos = index + text.Length + 1;
+            var nextpos = index + text.Length;
             if (newcontent.Length > nextpos) {
               var newcontent2 = newcontent.Substring(nextpos);
               if (!string.IsNullOrEmpty(newcontent2) && newcontent2.Contains(text)) {
