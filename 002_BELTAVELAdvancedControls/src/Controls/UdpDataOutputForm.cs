@@ -152,10 +152,11 @@ namespace BELTAVEL.AdvancedControls.Controls
         {
             int portValue = 0;
 
-            // Accepts only a non-empty string that parses as a positive integer. For example,
-            // "10000" stores 10000 in _udpParams.Port and returns it, while "abc" or "-5" shows an
-            // error and returns 0, which SetOutput treats as failure.
-            if (!string.IsNullOrEmpty(port) && int.TryParse(port, out portValue) && Convert.ToInt32(port) > 0)
+            // Accepts only a non-empty string that parses as a positive integer no larger than
+            // IPEndPoint.MaxPort. For example, "10000" stores 10000 in _udpParams.Port and returns
+            // it, while "abc" or "-5" shows an error and returns 0, which SetOutput treats as
+            // failure.
+            if (!string.IsNullOrEmpty(port) && int.TryParse(port, out portValue) && Convert.ToInt32(port) > 0 && portValue <= IPEndPoint.MaxPort)
             {
                 _udpParams.Port = portValue;
                 return portValue;
