@@ -86,7 +86,7 @@ namespace BELTAVEL.Controls.Business
                     if (!string.IsNullOrEmpty(str))
                     {
                         int p = str.IndexOf(',');
-                        if (str.Contains(ss))
+                        if (str.StartsWith(ss, StringComparison.Ordinal))
                         {
                             MruList.Remove(str);
                             return;
@@ -120,7 +120,7 @@ namespace BELTAVEL.Controls.Business
                     if (!string.IsNullOrEmpty(str))
                     {
                         int p = str.IndexOf(',');
-                        if (str.Contains(ss))
+                        if (str.StartsWith(ss, StringComparison.Ordinal))
                         {
                             // Everything up to the first comma is cut, so "1,report.pln" gives
                             // "report.pln".
