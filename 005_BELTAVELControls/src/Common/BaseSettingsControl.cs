@@ -45,6 +45,15 @@ namespace BELTAVEL.Controls.Common
         {
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _settingsManager != null)
+            {
+                _settingsManager.DataChange -= _settingsManager_DataChange;
+            }
+            base.Dispose(disposing);
+        }
+
         public static void SettingsManagerToAllChildren(SettingsManager settingsManager, Control control)
         {
             foreach (Control c in control.Controls)
