@@ -97,7 +97,7 @@ namespace BELTAVEL.Controls.Common
             // The image starts 10 pixels from the top and leaves MarginForText pixels at the
             // bottom for the label; a client height of 100 with the default margin of 30 gives 60.
             int imageHeight = ClientSize.Height - MarginForText - 10;
-            if (_backgroundImage != null)
+            if (_backgroundImage != null && imageHeight > 0)
             {
                 // Width is scaled to keep the aspect ratio, e.g. a 200 by 100 image at height 60
                 // becomes 120 wide, and on a 160-wide button it is drawn at x = 20.
