@@ -37,9 +37,11 @@ namespace BELTAVEL.Controls.Common
             base.WndProc(ref m);
             if (m.Msg == WM_PAINT)
             {
-                Graphics g = Graphics.FromHwnd(Handle);
-                Rectangle rect = new Rectangle(0, 0, Width, Height);
-                ControlPaint.DrawBorder(g, rect, Enabled ? _borderColor : Color.Gray, _borderStyle);
+                using (Graphics g = Graphics.FromHwnd(Handle))
+                {
+                    Rectangle rect = new Rectangle(0, 0, Width, Height);
+                    ControlPaint.DrawBorder(g, rect, Enabled ? _borderColor : Color.Gray, _borderStyle);
+                }
             }
         }
 
