@@ -24,9 +24,11 @@ namespace BELTAVEL.Controls.Common
             base.WndProc(ref m);
             if (m.Msg == WM_PAINT)
             {
-                Graphics g = Graphics.FromHwnd(Handle);
-                Rectangle rect = new Rectangle(0, 0, Width, Height);
-                ControlPaint.DrawBorder(g, rect, _borderColor, _borderStyle);
+                using (Graphics g = Graphics.FromHwnd(Handle))
+                {
+                    Rectangle rect = new Rectangle(0, 0, Width, Height);
+                    ControlPaint.DrawBorder(g, rect, _borderColor, _borderStyle);
+                }
             }
         }
 
