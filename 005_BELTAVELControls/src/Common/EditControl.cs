@@ -52,16 +52,17 @@ namespace BELTAVEL.Controls.Common
 		}
 
 		/// <summary>
-		/// Formats with the given pattern, then strips trailing '0' characters one at a time; when
-		/// the separator becomes the last character it is removed too and stripping stops. With the
-		/// default pattern, 2.5 gives "2.500", then "2.50", then "2.5"; 10 gives "10.000" down to
-		/// "10." and then "10".
+		/// Formats with the given pattern, then, if the text holds the separator, strips trailing '0'
+		/// characters one at a time; when the separator becomes the last character it is removed
+		/// too and stripping stops. With the default pattern, 2.5 gives "2.500", then "2.50", then
+		/// "2.5"; 10 gives "10.000" down to "10." and then "10", while the pattern "0" leaves 100 as
+		/// "100".
 		/// </summary>
 		public static string FormatToString(double value, string format = "0.000")
 		{
 			var nativeDelimiter = Convert.ToChar(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 			var number = value.ToString(format);
-			while ((number.Length > 0) && (number[number.Length - 1] == '0'))
+			while ((number.IndexOf(nativeDelimiter) >= 0) && (number.Length > 0) && (number[number.Length - 1] == '0'))
 			{
 				number = number.Remove(number.Length - 1);
 				if ((number.Length > 0) && (number[number.Length - 1] == nativeDelimiter))
