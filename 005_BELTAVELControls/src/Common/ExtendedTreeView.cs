@@ -15,9 +15,9 @@ namespace BELTAVEL.Controls.Common
             set
             {
                 _horizontalScrollbar = value;
-                // The style is read only when the handle is created: in design mode the handle is
-                // rebuilt at once, while at run time Invalidate alone does not reapply it.
-                if (DesignMode)
+                // The style is read only when the handle is created: in design mode or once the
+                // handle exists it is rebuilt at once, since Invalidate alone does not reapply it.
+                if (DesignMode || IsHandleCreated)
                 {
                     RecreateHandle();
                     return;
