@@ -59,6 +59,8 @@ namespace BELTAVEL.Controls.Common
                 pen.Alignment = PenAlignment.Inset;
                 e.Graphics.DrawPath(pen, GraphPath);
             }
+
+            GraphPath.Dispose();
         }
     }
 }
