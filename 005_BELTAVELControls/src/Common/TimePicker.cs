@@ -38,6 +38,7 @@ namespace BELTAVEL.Controls.Common
                 Graphics g = System.Drawing.Graphics.FromHwnd(this.Handle);
                 Rectangle rect = new Rectangle(0, 0, this.Width, this.Height);
                 ControlPaint.DrawBorder(g, rect, _borderColor, _borderStyle);
+                g.Dispose();
             }
         }
 
@@ -321,6 +322,7 @@ namespace BELTAVEL.Controls.Common
 
         protected override void OnGotFocus(EventArgs e)
         {
+            base.OnGotFocus(e);
             // Reselects the active field so focusing the control highlights its two digits.
             this.Select(this.Selection, 2);
         }
