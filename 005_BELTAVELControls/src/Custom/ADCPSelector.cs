@@ -71,9 +71,9 @@ namespace BELTAVEL.Controls.Custom
 
 			// Draw the background of the item.
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
-			{ e.Graphics.FillRectangle(new SolidBrush(HighlightColor), e.Bounds); }
+			{ using (SolidBrush bgBrush = new SolidBrush(HighlightColor)) { e.Graphics.FillRectangle(bgBrush, e.Bounds); } }
 			else
-			{ e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Bounds); }
+			{ using (SolidBrush bgBrush = new SolidBrush(BackColor)) { e.Graphics.FillRectangle(bgBrush, e.Bounds); } }
 
 			// Draw the focus rectangle around the selected item.
 			e.DrawFocusRectangle();
@@ -109,6 +109,7 @@ namespace BELTAVEL.Controls.Custom
 				targetRect.X += (int)(0.5 * (iconRect.Width - targetRect.Width));
 
 				e.Graphics.DrawImage(image, targetRect);
+				image.Dispose();
 
 				sf.Alignment = StringAlignment.Near;
 				e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
