@@ -110,7 +110,7 @@ namespace BELTAVEL.Controls.Custom
                 {
                     try
                     {
-                        FileStream fileStream = new FileStream(file.NameWithPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                        using (FileStream fileStream = new FileStream(file.NameWithPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         if (fileStream != null)
                         {
                             PD0Decoder _pd0Dec = new PD0Decoder(fileStream);
