@@ -179,8 +179,8 @@ namespace BELTAVEL.Controls.Custom
     }
 
     /// <summary>
-    /// Releases the GDI+ pens, brushes and font family created in the constructor. The Dispose
-    /// override below does not release them.
+    /// Releases the GDI+ pens, brushes and font family created in the constructor when the
+    /// control is not disposed explicitly.
     /// </summary>
     ~AdcpHorizProfileControl()
     {
@@ -614,13 +614,21 @@ namespace BELTAVEL.Controls.Custom
     #region Component Designer generated code
 
     /// <summary>
-    /// Releases only the designer container. The drawing resources are released by the finalizer.
+    /// Releases the designer container and the drawing resources created in the constructor.
     /// </summary>
     protected override void Dispose(bool disposing)
     {
       if (disposing && (components != null))
       {
         components.Dispose();
+      }
+      if (disposing)
+      {
+        penBins.Dispose();
+        brushBins.Dispose();
+        brushFont.Dispose();
+        fontFamily.Dispose();
+        backBrush.Dispose();
       }
       base.Dispose(disposing);
     }
