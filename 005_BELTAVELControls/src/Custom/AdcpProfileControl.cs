@@ -155,7 +155,7 @@ namespace BELTAVEL.Controls.Custom
 
         /// <summary>
         /// Releases the bitmap and the shared pens, brushes and font family when the control is
-        /// collected. Dispose(bool) does not touch them.
+        /// collected. Dispose(bool) also releases them when disposing is true.
         /// </summary>
         ~AdcpProfileControl()
         {
@@ -227,13 +227,16 @@ namespace BELTAVEL.Controls.Custom
 
         private void AdcpProfileControl_Paint(object sender, PaintEventArgs e)
         {
-            // A buffer built here takes the current client size. After that, the bitmap keeps the
-            // size of the last Draw even if the control is resized.
-            if (this._graphicsBuffer == null)
+            // A buffer built here takes the current client size. It is rebuilt whenever its size
+            // no longer matches the client area.
+            if (this._graphicsBuffer == null || this._graphicsBuffer.Size != this.ClientSize)
             {
                 this.Draw(this.ClientSize.Width, this.ClientSize.Height);
             }
-            e.Graphics.DrawImageUnscaled(this._graphicsBuffer, 0, 0);
+            if (this._graphicsBuffer != null)
+            {
+                e.Graphics.DrawImageUnscaled(this._graphicsBuffer, 0, 0);
+            }
         }
 
         private void Draw() => this.Draw(this.ClientSize.Width, this.ClientSize.Height);
@@ -242,6 +245,11 @@ namespace BELTAVEL.Controls.Custom
         {
             this.SetApplicationParameters();
             this.UpdateScaling();
+            if (width <= 0 || height <= 0)
+            {
+                return;
+            }
+
             if (this._graphicsBuffer != null)
             {
                 this._graphicsBuffer.Dispose();
@@ -265,6 +273,7 @@ namespace BELTAVEL.Controls.Custom
                 tg.DrawRectangle(pen, borderLine);
             }
 
+            this.DrawOverlay(tg, width, height);
             tg.Dispose();
         }
 
@@ -488,6 +497,21 @@ namespace BELTAVEL.Controls.Custom
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+
+            if (disposing)
+            {
+                if (this._graphicsBuffer != null)
+                {
+                    this._graphicsBuffer.Dispose();
+                    this._graphicsBuffer = null;
+                }
+
+                this.penBins.Dispose();
+                this.brushBins.Dispose();
+                this.brushFont.Dispose();
+                this.fontFamily.Dispose();
+                this.backBrush.Dispose();
             }
 
             base.Dispose(disposing);
