@@ -403,7 +403,7 @@ namespace BELTAVEL.Controls
             {
                 // Only refreshes the error flags and never the text, so it is cheap to call after
                 // validation without disturbing what the user is typing.
-                if (textbox != null && textbox.Tag.ToString() != string.Empty)
+                if (textbox != null && textbox.Tag != null && textbox.Tag.ToString() != string.Empty)
                 {
                     textbox.Error = manager.Validator.HasSettingError((SettingId)textbox.Tag);
                 }
@@ -414,7 +414,7 @@ namespace BELTAVEL.Controls
             {
                 // An EditUnitLabelControl is checked through its inner EditControl, whose Tag
                 // holds the setting key.
-                if (editUnitLabel != null && editUnitLabel.EditControl.Tag.ToString() != string.Empty)
+                if (editUnitLabel != null && editUnitLabel.EditControl.Tag != null && editUnitLabel.EditControl.Tag.ToString() != string.Empty)
                 {
                     editUnitLabel.EditControl.Error = manager.Validator.HasSettingError((SettingId)editUnitLabel.EditControl.Tag);
                 }
