@@ -123,6 +123,12 @@ namespace BELTAVEL.Data
             this._northMeanVelSum = 0;
             this._meanVelCount = 0;
 
+            this._meanDepthSum = 0;
+            this._meanDepthCount = 0;
+            this._sidelobeSum = 0;
+            this._sidelobeCount = 0;
+            this.StartTime = new DateTime(0);
+
             if (this._amplitudeSum != null)
             {
                 System.Array.Clear(this._amplitudeSum, 0, this._amplitudeSum.Length);
@@ -502,7 +508,7 @@ namespace BELTAVEL.Data
 
                 for (int b = 0; b < ensemble.PercentGoodProfile.Beams; b++)
                 {
-                    double pgval = ensemble.GetCorrelationProfile(j, b);
+                    double pgval = ensemble.GetPercentGoodProfile(j, b);
 
                     if (double.IsNaN(pgval))
                     {
@@ -568,11 +574,11 @@ namespace BELTAVEL.Data
 
                     if (this._pgSum != null)
                     {
-                        if (double.IsNaN(ensemble.WaterEarthVelocityRef(x, 0)))
+                        if (double.IsNaN(ensemble.WaterEarthVelocityRef(j, 0)))
                         {
                             this._pgSum[x, 2] += 100;
                         }
-                        else if (double.IsNaN(ensemble.WaterEarthVelocityRef(x, 3)))
+                        else if (double.IsNaN(ensemble.WaterEarthVelocityRef(j, 3)))
                         {
                             this._pgSum[x, 0] += 100;
                         }
@@ -1174,6 +1180,7 @@ namespace BELTAVEL.Data
                 }
 
                 int count = 0;
+                int slCells = oSl;
                 if (oSize > 0.0)
                 {
                     count = (int)(((slTop - surface) / oSize) + 0.5);
@@ -1296,7 +1303,7 @@ namespace BELTAVEL.Data
 
                 if (count < nSl)
                 {
-                    int length = oSl - count;
+                    int length = oSl - slCells;
 
                     if ((this.SurfaceLayerLeader == null) && (ensemble.SurfaceLayerLeader != null))
                     {
