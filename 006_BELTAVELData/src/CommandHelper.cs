@@ -611,7 +611,7 @@ namespace BELTAVEL.Data
             cmds += "; Software version".PadRight(20) + " = " + version + Environment.NewLine;
             cmds += "; Battery packs".PadRight(20) + " = " + ((int)bp).ToString() + Environment.NewLine;
             cmds += "; Expected duration".PadRight(20) + " = " + ((int)(dd)).ToString() + Environment.NewLine;
-            cmds += "; Boundary".PadRight(20) + " = " + br.ToString("0.00") + Environment.NewLine;
+            cmds += "; Boundary".PadRight(20) + " = " + br.ToString("0.00", CultureInfo.InvariantCulture) + Environment.NewLine;
             cmds += "; Communications".PadRight(20) + " = " + (it == 0 ? "SERIAL" + BaudRateHelper.BaudRateTypeToValue((BaudRateType)(int)ib) : "ETHERNET") + Environment.NewLine;
 
             if (deployment.Adcp.Name.Contains(CommonStrings.CommonStrings.Workhorse + " Proteus"))
@@ -1229,11 +1229,11 @@ namespace BELTAVEL.Data
 
             double ensembleInterval = 0;
             deployment.GetSettingValue(SettingId.EnsembleInterval, ref ensembleInterval);
-            double seconds = Units.DaysToSeconds(ensembleInterval);
+            double seconds = Math.Round(Units.DaysToSeconds(ensembleInterval), 2);
 
-            int Hours = (int)Math.Round(Units.SecondsToHours(seconds));
+            int Hours = (int)Units.SecondsToHours(seconds);
             seconds = seconds - Units.HoursToSeconds(Hours);
-            int Minutes = (int)Math.Round(Units.SecondsToMinutes(seconds));
+            int Minutes = (int)Units.SecondsToMinutes(seconds);
             double Seconds = seconds - Units.MinutesToSeconds(Minutes);
             string cmds = "TE" + String.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00.00}", Hours, Minutes, Seconds) + Environment.NewLine;
 
@@ -1324,7 +1324,7 @@ namespace BELTAVEL.Data
             cmds += String.Format("IB{0}", bank) + Environment.NewLine;
             double hab = deployment.GetSettingById(SettingId.TransducerElevation).Value;
             double hbb = deployment.GetSettingById(SettingId.BottomElevation).Value;
-            cmds += string.Format("IE{0:0.000},{1:0.000}", hab, hbb) + Environment.NewLine;
+            cmds += string.Format(CultureInfo.InvariantCulture, "IE{0:0.000},{1:0.000}", hab, hbb) + Environment.NewLine;
             int st = (int)deployment.GetSettingById(SettingId.IndexVelocityStartCell).Value;
             int et = (int)deployment.GetSettingById(SettingId.IndexVelocityEndCell).Value;
             cmds += String.Format("IS100,{0},{1}", st, et) + Environment.NewLine;
@@ -1340,7 +1340,7 @@ namespace BELTAVEL.Data
             {
                 int sdi12Address = (int)deployment.GetSettingById(SettingId.Sdi12Address).Value;
                 int sdi12Units = (int)deployment.GetSettingById(SettingId.Sdi12Units).Value;
-                cmds = string.Format("CJ {0},{1},{2}", sdi12Enabled, sdi12Address, sdi12Units) + Environment.NewLine;
+                cmds = string.Format("CJ {0},{1:X},{2}", sdi12Enabled, sdi12Address, sdi12Units) + Environment.NewLine;
                 cmds += (sdi12Units == 0 ? "IU 1,1,1,1,1" : "IU 2,2,2,2,2") + Environment.NewLine;
             }
 
