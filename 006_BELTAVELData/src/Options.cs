@@ -276,7 +276,7 @@ namespace BELTAVEL.Data {
                     return GetAdcpByName(name, beamCount);
                 }
                 
-                var adcp = Adcps.SingleOrDefault(x => x.Id == Adcp.SystemId.ADCP_Unknown);
+                var adcp = CreateUnknownAdcpEntry();
                 
                 adcp.Name = type.ToString();
                 adcp.Frequency = frequency;
@@ -821,7 +821,15 @@ namespace BELTAVEL.Data {
         /// </summary>
         public void CreateUnknownADCP()
         {
-            Adcps.Add(new Adcp
+            Adcps.Add(CreateUnknownAdcpEntry());
+        }
+
+        /// <summary>
+        /// Build a new Unknown ADCP entry.
+        /// </summary>
+        private Adcp CreateUnknownAdcpEntry()
+        {
+            return new Adcp
             {
                 Id = Adcp.SystemId.ADCP_Unknown,
                 Name = "-",
@@ -844,7 +852,7 @@ namespace BELTAVEL.Data {
                 BtRangeExponent = -0.744,
                 NominalTransmitPower = 8,
                 NominalRange = 20
-            });
+            };
         }
 
         /// <summary>
