@@ -166,6 +166,7 @@ namespace BELTAVEL.Data.PDDriver {
 			_vertBeamRSSI = null;
 			_beam1RSSI = null;
 			_beam2RSSI = null;
+			_rawData = null;
 		}
 
 		public DiagnosticData(byte[] data, int offset, int size)  {
