@@ -210,6 +210,12 @@ namespace BELTAVEL.Data.PDDriver
       ushort start = offsets[dataCnt];
       Buffer.BlockCopy(newData, 0, newEns, start, newData.Length);
 
+      // Check if security word
+      if (HasSecurityWord)
+      {
+        Buffer.BlockCopy(_ensembleData, _ensembleData.Length - 4, newEns, newEns.Length - 4, 2);
+      }
+
       // Replace the new ensemble.
       _ensembleData = newEns;
       RecalculateChecksum();
@@ -354,6 +360,12 @@ namespace BELTAVEL.Data.PDDriver
           Buffer.BlockCopy(_ensembleData, offsets[i], tempEns, HeaderData.Offset(temp), len);
           temp++;
         }
+      }
+
+      // Check if security word
+      if (HasSecurityWord)
+      {
+        Buffer.BlockCopy(_ensembleData, _ensembleData.Length - 4, tempEns, tempEns.Length - 4, 2);
       }
 
       _ensembleData = tempEns; // Set the new array
