@@ -25,7 +25,7 @@ namespace BELTAVEL.Data.PDDriver {
     /// </summary>
     public int Bank
     {
-      get { _index = _offset + 42; if(_size >= 42 ) return _data[_index]; else return 0; }
+      get { _index = _offset + 42; if(_size > 42 ) return _data[_index]; else return 0; }
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ namespace BELTAVEL.Data.PDDriver {
     /// </summary>
     public double TransducerElevation
     {
-      get { _index = _offset + 32 + 2; if (_size < 36) { return 0; } else return BitConverter.ToInt32(_data, _index) * 0.001; }
+      get { _index = _offset + 32 + 2; if (_size < 36) { return 0; } else return BitConverter.ToInt16(_data, _index) * 0.001; }
     }
 
     public FlowData(byte[] data, int offset, int size)
