@@ -75,7 +75,7 @@ namespace BELTAVEL.Data.PDDriver
         {
             get
             {
-                _index = _offset + 25;
+                _index = _offset + 29;
                 return (char)_data[_index];
             }
         }
