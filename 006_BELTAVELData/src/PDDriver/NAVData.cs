@@ -122,7 +122,7 @@ namespace BELTAVEL.Data.PDDriver
                 if (_size > 78)
                 {
                     _index = _offset + 78;
-                    return Units.FromMilli(BitConverter.ToUInt16(_data, _index));
+                    return Units.FromMilli(BitConverter.ToInt16(_data, _index));
                 }
 
                 return 0.0;
@@ -149,7 +149,7 @@ namespace BELTAVEL.Data.PDDriver
                 if (_size > 78)
                 {
                     _index = _offset + 80;
-                    return Units.FromMilli(BitConverter.ToUInt16(_data, _index));
+                    return Units.FromMilli(BitConverter.ToInt16(_data, _index));
                 }
 
                 return 0.0;
@@ -176,7 +176,7 @@ namespace BELTAVEL.Data.PDDriver
                 if (_size > 78)
                 {
                     _index = _offset + 86;
-                    return Units.FromMilli(BitConverter.ToUInt16(_data, _index));
+                    return Units.FromMilli(BitConverter.ToInt16(_data, _index));
                 }
 
                 return 0.0;
@@ -203,7 +203,7 @@ namespace BELTAVEL.Data.PDDriver
                 if (_size > 78)
                 {
                     _index = _offset + 88;
-                    return Units.FromMilli(BitConverter.ToUInt16(_data, _index));
+                    return Units.FromMilli(BitConverter.ToInt16(_data, _index));
                 }
 
                 return 0.0;
