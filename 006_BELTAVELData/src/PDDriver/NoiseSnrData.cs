@@ -88,7 +88,7 @@ namespace BELTAVEL.Data.PDDriver
     public void SetSnr(int beam, double value)
     {
       _index = _offset + 2 + 1 + _numBeams * 2 + 2 + _numBeams + 1 + beam;
-		_data[_index] = (Byte)(Double.IsNaN(value) ? -128d : Math.Round(value));
+		_data[_index] = (Byte)(SByte)(Double.IsNaN(value) ? -128d : Math.Round(value));
 	  }
 
     /// <summary>
@@ -96,7 +96,7 @@ namespace BELTAVEL.Data.PDDriver
     /// </summary>
     public int AverageSnr
     {
-      get { _index = _offset + 2 + 1 + _numBeams * 2 + 2 + _numBeams + 1 + _numBeams; return _data[_index]; }
+      get { _index = _offset + 2 + 1 + _numBeams * 2 + 2 + _numBeams + 1 + _numBeams; return (SByte)_data[_index]; }
       set { _index = _offset + 2 + 1 + _numBeams * 2 + 2 + _numBeams + 1 + _numBeams; _data[_index] = (Byte) value; }
 	  }
 	}
