@@ -162,7 +162,7 @@ namespace BELTAVEL.Data.PDDriver
                 if (Double.IsNaN(Speed))
                     return Double.NaN;
 
-                return Speed*Math.Sin(Direction);
+                return Speed*Math.Sin(Units.DegToRad(Direction));
             }
         }
 
@@ -173,7 +173,7 @@ namespace BELTAVEL.Data.PDDriver
                 if (Double.IsNaN(Speed))
                     return Double.NaN;
 
-                return Speed*Math.Cos(Direction);
+                return Speed*Math.Cos(Units.DegToRad(Direction));
             }
         }
     }
