@@ -172,7 +172,8 @@ namespace BELTAVEL.Data.PDDriver
       firstEnsemble.Limits.Max = lastEnsemble.Limits.Max = lastEnsemble.Value;
 
       UpdateFirstDateTime( firstVarLead.Timestamp, processing );
-      UpdateLastDateTime( lastVarLead.Timestamp, processing );
+      if ( lastVarLead != null )
+        UpdateLastDateTime( lastVarLead.Timestamp, processing );
 
       // Notify of changes to the processing data
       processing.OnDataChange();
