@@ -94,7 +94,11 @@ namespace BELTAVEL.Data.PDDriver
     /// Used by Change Position events to wait until the current reading has
     /// finished before moving on to the next reading.
     /// </summary>
-    public bool ReadyForNext { get; set; }
+    public bool ReadyForNext
+    {
+      get { return _readyForNext; }
+      set { _readyForNext = value; }
+    }
 
     /// <summary>
     /// Initialized the size of the next ensemble based upon the size of the last ensemble.
@@ -144,7 +148,7 @@ namespace BELTAVEL.Data.PDDriver
       // Setup a new array that contains the size of the remaining temp data + size of the data.
       // This allows the data at the beginning of the array to get into the correct position.
       // NOTE: A short size of _dataHolder and using a Realloc would slow performance considerable.
-      int size = data.Length;
+      int size = dataLength;
       if (_dataHolderSize > 0) size += _dataHolderSize;
 
       byte[] newData = new byte[size]; // Byte Array that contains data to be processed.
