@@ -41,13 +41,13 @@ namespace BELTAVEL.Data.PDDriver
                     : 0;
             }
 
-            _size = (_cells * beams) + 2;
+            _size = (_cells * beams * 2) + 2;
         }
 
         /// <summary>
         /// The size of the profile data.  This
         /// value is the number of cells times the number of
-        /// beams, plus the 2 byte code id.
+        /// beams times 2 bytes per value, plus the 2 byte code id.
         /// </summary>
         public int Size
         {
