@@ -128,7 +128,7 @@ namespace BELTAVEL.Data.PDDriver
 
             _index = _offset + 15 + (2*Pings) + (ping - 1);
 
-            return BitConverter.ToUInt16(_data, _index);
+            return _data[_index];
         }
 
         public UInt32 WFilterAmplitude(int ping)
@@ -138,7 +138,7 @@ namespace BELTAVEL.Data.PDDriver
 
             _index = _offset + 15 + (3*Pings) + (ping - 1);
 
-            return BitConverter.ToUInt16(_data, _index);
+            return _data[_index];
         }
 
         public UInt32 WFilterStatus(int ping)
@@ -148,7 +148,7 @@ namespace BELTAVEL.Data.PDDriver
 
             _index = _offset + 15 + (4*Pings) + (ping - 1);
 
-            return BitConverter.ToUInt16(_data, _index);
+            return _data[_index];
         }
     }
 }
