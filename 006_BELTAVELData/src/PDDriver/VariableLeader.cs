@@ -768,8 +768,6 @@ namespace BELTAVEL.Data.PDDriver
                 _index += 1;
 
                 _data[_index] = (byte)(time.Millisecond / 10);
-
-                _timestamp = value;
             }
         }
 
