@@ -28,7 +28,7 @@ namespace BELTAVEL.Data.PDDriver {
 			set {
 				_index = _offset + 8; 
         byte o = (byte)((value) ? 0x03 : 0x00);
-				_data[_index] |= o;
+				_data[_index] = (byte)((value) ? (_data[_index] | o) : (_data[_index] & ~0x03));
 			}
 		}
 
