@@ -155,7 +155,7 @@ namespace BELTAVEL.Data.PDDriver
         {
             get
             {
-                return Speed*Math.Sin(Direction);
+                return Speed*Math.Sin(Units.DegToRad(Direction));
             }
         }
 
@@ -163,7 +163,7 @@ namespace BELTAVEL.Data.PDDriver
         {
             get
             {
-                return Speed*Math.Cos(Direction);
+                return Speed*Math.Cos(Units.DegToRad(Direction));
             }
         }
     }
