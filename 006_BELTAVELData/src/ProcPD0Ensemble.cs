@@ -997,7 +997,7 @@ namespace BELTAVEL.Data
                 }
 
                 //Sum single beams and count bins summed
-                this.MeanBeamIntensity[beam] = cellCount2 == 0 ? 0 : cellSum2 / cellCount2;
+                this.MeanBeamIntensity[beam] = cellCount2 == 0 ? 0 : (double)cellSum2 / cellCount2;
             }
 
             if (totalCells > 0)
@@ -1079,7 +1079,7 @@ namespace BELTAVEL.Data
                 {
                     for (int beam = 0; beam < (int)VelocityProfile.Beams; beam++)
                     {
-                        this.VelocityProfile.SetProfile(bin, beam, this.WaterEarthVel[bin, beam]);
+                        this.VelocityProfile.SetProfile(bin, beam, this.WaterEarthVel[bin + (this.SurfaceLayerVelocityProfile != null ? this.SurfaceLayerVelocityProfile.Cells : 0), beam]);
                     }
                 }
             }
@@ -1581,7 +1581,7 @@ namespace BELTAVEL.Data
         {
             // Use the bottom track to determine if the reference layer is being used 
             double vUpBT = 0;
-            if (this.ProcParams.Reference == ReferenceType.BottomTrack)
+            if (this.ProcParams.Reference == ReferenceType.BottomTrack && this.BottomEarthVelocity != null)
                 vUpBT = this.BottomEarthVelocity[(int)BeamVelocity.IdxUp];
 
             // Screen depending on the error velocity
@@ -1600,7 +1600,7 @@ namespace BELTAVEL.Data
         /// </summary>
         private void ScreenDepth()
         {
-            if (this.ProcParams.ScreenDepthUsingSpeed)
+            if (this.ProcParams.ScreenDepthUsingSpeed && this.BottomEarthVelocity != null)
             {
                 if (double.IsNaN(this.BottomEarthVelocity[(int)EarthUV.East]) ||
                     double.IsNaN(this.BottomEarthVelocity[(int)EarthUV.North]))
