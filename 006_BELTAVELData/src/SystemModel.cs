@@ -168,7 +168,7 @@ namespace BELTAVEL.Data
 			// Compute transducer xfrm uncertainty error
 			double sysAngle = Math.Sin(beamAngle);
 
-			double sDur   = stdev1 / (Math.Sqrt(2) * sysAngle) / Math.Sqrt(xpCount); // Normalized Standard Deviation for the beam
+			double sDur   = xpCount > 0 ? stdev1 / (Math.Sqrt(2) * sysAngle) / Math.Sqrt(xpCount) : 0; // Normalized Standard Deviation for the beam
 
 			PutModelResultValue(ModelResultId.ProfilingStandardDeviation,     sDur);
 			PutModelResultValue(ModelResultId.ProfilingStandardDeviationBB_CM, sDur * 100);
