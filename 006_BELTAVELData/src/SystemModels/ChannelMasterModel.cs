@@ -70,6 +70,7 @@ namespace BELTAVEL.Data.SystemModels
             Deployment.GetSettingValue(SettingId.Blank, ref Blank);
 
             double T = 15;
+            Deployment.GetSettingValue(SettingId.Temperature, ref T);
             double S = 0;
             Deployment.GetSettingValue(SettingId.Salinity, ref S);
             double D = 0;
@@ -287,7 +288,7 @@ namespace BELTAVEL.Data.SystemModels
             Deployment.GetSettingValue(SettingId.DeploymentDuration, ref deploymentDuration);
             double Pw = Tshut > 0 ? (Units.DaysToSeconds(deploymentDuration) / Tshut) : 0;
 
-            double Pf_watt = Td_Watts * Pw / 3600.0;
+            double Pf_watt = Ei * Pw / 3600.0;
             PutModelResultValue(ModelResultId.PowerUsage, Pf_watt);
         }
     }
