@@ -113,7 +113,7 @@ namespace BELTAVEL.Data.SystemModels
             //------------------------------------------------------------------------------------
             // Store data statistics to Model Results
             //------------------------------------------------------------------------------------
-            var tTrans_NB = (iPings - 1) * dPingDr + dPingTime * dBinTravelTimeBB;
+            var tTrans_NB = (iPings - 1) * dPingDr + dPingTime * dBinTravelTimeNB;
             PutModelResultValue(ModelResultId.TransmitNB, tTrans_NB);
 
             var tFirst_NB = dBlank + dCellSize;
@@ -738,7 +738,7 @@ namespace BELTAVEL.Data.SystemModels
             var dBtTransmit = dBT != 0 ? dRangeBT * dMsPerMeter : 0.0;
             var dBtReceive = dBT > 0 ? dProfileBT * dMsPerMeter : 0.0;
             var dBtProcess = dBT != 0 ? 100.0 : 0.0;
-            var dBtPingTime = dBT != 0 ? dBtReceive + dBtProcess + dBtSetup : 0.0;
+            var dBtPingTime = dBT != 0 ? dBtSetup + dBtTransmit + dBtReceive + dBtProcess : 0.0;
 
             var dPingGroupTime = dMode1 == 0 ? dNbPingTime + dBbPingTime + dBtPingTime + iGroupOverhead : 0.0;
             var dWriteTime = !isPinnacleSC ?
@@ -814,10 +814,10 @@ namespace BELTAVEL.Data.SystemModels
             var dBurstsPerHour = dMode1 == 1 ? 1.0 / dBurstHoursNB + 1.0 / dBurstHoursBB : 0.0;
             var dBetweenBurstsTime = dMode1 == 1 ? 3600.0 - dActiveTimeBB - dActiveTimeNB : 0.0;
             var dBetweenBurstsSleep = dMode1 == 1 ? dBetweenBurstsTime > dBurstsPerHour * iSleepThreshold / 1000.0 ? dBetweenBurstsTime - dBurstsPerHour * iWakeTime / 1000.0 : 0.0 : 0.0;
-            var dSleepTotalInterleaved = dMode1 == 1 ? Math.Max(0.0, dBetweenBurstsSleep + dSleepTimeBB / 1000.0 * dBb / dBurstHoursBB + dSleepTimeNB / 1000.0 * dNb / dBurstHoursNB) - dStorageBusyTime : 0.0;
+            var dSleepTotalInterleaved = dMode1 == 1 ? Math.Max(0.0, dBetweenBurstsSleep + dSleepTimeBB / 1000.0 * dBb / dBurstHoursBB + dSleepTimeNB / 1000.0 * dNb / dBurstHoursNB - dStorageBusyTime) : 0.0;
             var dActiveTimeInterleaved = dMode1 == 1 ? 3600.0 - dSleepTotalInterleaved : 0.0;
             var dTransmitTimeInterleaved = dMode1 == 1 ? ((dNbTransmit + dBtTransmit) * dNb / dBurstHoursNB + (dBbTransmit + dBtTransmit) * dBb / dBurstHoursBB) / 1000.0 : 0.0;
-            var dStorageOffTimeInterleaved = !isPinnacleSC ? dMode1 == 0 ? 3600.0 : 0.0 : 0.0;
+            var dStorageOffTimeInterleaved = !isPinnacleSC ? dMode1 == 1 ? 3600.0 : 0.0 : 0.0;
 
             var dActiveEnergyInterleaved = dActiveTimeInterleaved * dActivePower;
             var dTransmitEnergyInterleaved = dTransmitTimeInterleaved * dTransmitPower;
@@ -902,7 +902,7 @@ namespace BELTAVEL.Data.SystemModels
                 v = this.GetModelResultById(ModelResultId.MaximumProfilingRange).Value;
                 if (this.GetModelResultById(ModelResultId.LastCellPosition).Value > v*1.5)
                 {
-                    AddError(ModelResultId.TransmitNB, CommonStrings.BroadbandPingRangeExceeded);
+                    AddError(ModelResultId.Transmit, CommonStrings.BroadbandPingRangeExceeded);
                 }
             }
                     
