@@ -50,6 +50,18 @@ namespace GalviTix.Tests.Program
                 Assert.True(UiThread.Run(() => session.Session.Port.IsOpen()));
                 Assert.False(UiThread.Run(() => startPage.Visible));
                 Assert.True(Send(session, "TS?", "Time Set"));
+
+                // Find next selects a match that starts right after the one selected.
+                Assert.True(Send(session, "zqzq", "zqzq"));
+                var found = UiThread.Run(() =>
+                {
+                    var text = Field<RichTextBox>(session.terminalControl, "textBoxReceived");
+                    Call(session.terminalControl, "FindText", "zq");
+                    int first = text.SelectionStart;
+                    Call(session.terminalControl, "FindText", "zq");
+                    return Tuple.Create(first, text.SelectionStart);
+                });
+                Assert.Equal(found.Item1 + 2, found.Item2);
             }
         }
 
@@ -241,6 +253,21 @@ namespace GalviTix.Tests.Program
 
                 Assert.Equal("", Terminal(one));
                 Assert.Equal("", Terminal(two));
+            }
+        }
+
+        [Fact]
+        public void BinaryFileWhosePathHoldsABraceReachesTheInstrument()
+        {
+            string file = Path.Combine(_folder, "run{1}.bin");
+            File.WriteAllText(file, "CK\r");
+            using (var instrument = new InstrumentSimulator())
+            using (var window = new MainWindow())
+            {
+                window.OpenEthernet(instrument.Port);
+                window.Later(() => Field<ToolStripItem>(window.Main, "sendBinaryFileToolStripMenuItem").PerformClick());
+                AnswerFileDialog(file);
+                Assert.True(instrument.WaitForLog("command: CK", 10000));
             }
         }
 
