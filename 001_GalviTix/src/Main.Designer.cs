@@ -46,7 +46,7 @@ namespace GalviTix
       this.sendBinaryFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.pCTimeToADCPToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.recoverRecorderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+      this.planToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.compassCalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.pythonScriptEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.findADCPToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -59,7 +59,7 @@ namespace GalviTix
       this.toolStripButtonTest = new System.Windows.Forms.ToolStripButton();
       this.toolStrip = new System.Windows.Forms.ToolStrip();
       this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
-      this.label1 = new System.Windows.Forms.Label();
+      this.labelAdmin = new System.Windows.Forms.Label();
       this.startupControl = new GalviTix.Controls.StartupControl();
       this.clearAllWindowsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.toolStrip.SuspendLayout();
@@ -198,7 +198,7 @@ namespace GalviTix
             this.pCTimeToADCPToolStripMenuItem,
             this.recoverRecorderToolStripMenuItem,
             this.clearAllWindowsToolStripMenuItem,
-            this.toolStripMenuItem2,
+            this.planToolStripMenuItem,
             this.compassCalToolStripMenuItem,
             this.pythonScriptEditorToolStripMenuItem,
             this.findADCPToolStripMenuItem,
@@ -257,14 +257,14 @@ namespace GalviTix
       this.recoverRecorderToolStripMenuItem.Text = "Download Data";
       this.recoverRecorderToolStripMenuItem.Click += new System.EventHandler(this.RecoverRecorderToolStripMenuItem_Click);
       // 
-      // toolStripMenuItem2
+      // planToolStripMenuItem
       // 
-      this.toolStripMenuItem2.Image = BELTAVEL.Images.Properties.Resources.calendar0;
-      this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-      this.toolStripMenuItem2.Size = new System.Drawing.Size(200, 38);
-      this.toolStripMenuItem2.Text = "Plan";
-      this.toolStripMenuItem2.Visible = false;
-      this.toolStripMenuItem2.Click += new System.EventHandler(this.ToolStripMenuItem2_Click);
+      this.planToolStripMenuItem.Image = BELTAVEL.Images.Properties.Resources.calendar0;
+      this.planToolStripMenuItem.Name = "planToolStripMenuItem";
+      this.planToolStripMenuItem.Size = new System.Drawing.Size(200, 38);
+      this.planToolStripMenuItem.Text = "Plan";
+      this.planToolStripMenuItem.Visible = false;
+      this.planToolStripMenuItem.Click += new System.EventHandler(this.PlanToolStripMenuItem_Click);
       // 
       // compassCalToolStripMenuItem
       // 
@@ -273,7 +273,7 @@ namespace GalviTix
       this.compassCalToolStripMenuItem.Size = new System.Drawing.Size(200, 38);
       this.compassCalToolStripMenuItem.Text = "Compass Calibration";
       this.compassCalToolStripMenuItem.Visible = false;
-      this.compassCalToolStripMenuItem.Click += new System.EventHandler(this.ToolStripMenuItem1_Click);
+      this.compassCalToolStripMenuItem.Click += new System.EventHandler(this.CompassCalToolStripMenuItem_Click);
       // 
       // pythonScriptEditorToolStripMenuItem
       // 
@@ -392,18 +392,18 @@ namespace GalviTix
       this.backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.BackgroundWorker_DoWork);
       this.backgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.BackgroundWorker_RunWorkerCompleted);
       // 
-      // label1
+      // labelAdmin
       // 
-      this.label1.AutoSize = true;
-      this.label1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(118)))), ((int)(((byte)(192)))));
-      this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.label1.ForeColor = System.Drawing.Color.White;
-      this.label1.Location = new System.Drawing.Point(577, 9);
-      this.label1.Name = "label1";
-      this.label1.Size = new System.Drawing.Size(41, 13);
-      this.label1.TabIndex = 13;
-      this.label1.Tag = "";
-      this.label1.Text = "Admin";
+      this.labelAdmin.AutoSize = true;
+      this.labelAdmin.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(118)))), ((int)(((byte)(192)))));
+      this.labelAdmin.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.labelAdmin.ForeColor = System.Drawing.Color.White;
+      this.labelAdmin.Location = new System.Drawing.Point(577, 9);
+      this.labelAdmin.Name = "labelAdmin";
+      this.labelAdmin.Size = new System.Drawing.Size(41, 13);
+      this.labelAdmin.TabIndex = 13;
+      this.labelAdmin.Tag = "";
+      this.labelAdmin.Text = "Admin";
       // 
       // startupControl
       // 
@@ -435,7 +435,7 @@ namespace GalviTix
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size(997, 661);
-      this.Controls.Add(this.label1);
+      this.Controls.Add(this.labelAdmin);
       this.Controls.Add(this.startupControl);
       this.Controls.Add(this.dockPanel);
       this.Controls.Add(this.toolStrip);
@@ -471,7 +471,7 @@ namespace GalviTix
     private System.Windows.Forms.ToolStripMenuItem sendScriptFileToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem pCTimeToADCPToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem recoverRecorderToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+    private System.Windows.Forms.ToolStripMenuItem planToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem compassCalToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem pythonScriptEditorToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem findADCPToolStripMenuItem;
@@ -485,7 +485,7 @@ namespace GalviTix
     private System.Windows.Forms.ToolStripMenuItem sendBinaryFileToolStripMenuItem;
     private System.ComponentModel.BackgroundWorker backgroundWorker;
     private System.Windows.Forms.ToolStripMenuItem firmwareUpgradeToolStripMenuItem;
-    private System.Windows.Forms.Label label1;
+    private System.Windows.Forms.Label labelAdmin;
     private System.Windows.Forms.ToolStripMenuItem clearAllWindowsToolStripMenuItem;
   }
 }

@@ -107,7 +107,7 @@ namespace GalviTix
 
     /// <summary>
     /// Refreshed from AdminHelper at startup and after the Alt+A dialog returns OK; the same value
-    /// drives the "Admin" text on label1.
+    /// drives the "Admin" text on labelAdmin.
     /// </summary>
     public bool AdminEnabled { get; set; }
 
@@ -174,7 +174,7 @@ namespace GalviTix
       // with whatever OpenLastPort may have opened.
       DockPanel_ActivePaneChanged(this, null);
       AdminEnabled = AdminHelper.IsAdminEnabled();
-      label1.Text = AdminEnabled ? "Admin" : string.Empty;
+      labelAdmin.Text = AdminEnabled ? "Admin" : string.Empty;
 
       // Subscribed last and, unlike the pane handler, passes focus=true, so switching documents
       // also moves keyboard focus into the session.
@@ -995,7 +995,7 @@ namespace GalviTix
         if (enableAdminForm.ShowDialog() == DialogResult.OK)
         {
           AdminEnabled = AdminHelper.IsAdminEnabled();
-          label1.Text = AdminEnabled ? "Admin" : string.Empty;
+          labelAdmin.Text = AdminEnabled ? "Admin" : string.Empty;
           return true;
         }
       }
@@ -1180,7 +1180,7 @@ namespace GalviTix
     //-----------------------------------------------------------------------------
     //  Compass Cal item clicked.
     //-----------------------------------------------------------------------------
-    private void ToolStripMenuItem1_Click(object sender, EventArgs e)
+    private void CompassCalToolStripMenuItem_Click(object sender, EventArgs e)
     {
       // Wired to compassCalToolStripMenuItem; it runs only for an open, non-UDP session.
       if (!IsItemEnabled()) return;
@@ -1201,7 +1201,7 @@ namespace GalviTix
     //-----------------------------------------------------------------------------
     //  Plan drop down item clicked.
     //-----------------------------------------------------------------------------
-    private void ToolStripMenuItem2_Click(object sender, EventArgs e)
+    private void PlanToolStripMenuItem_Click(object sender, EventArgs e)
     {
       return;
     }

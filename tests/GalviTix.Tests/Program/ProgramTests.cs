@@ -355,7 +355,7 @@ namespace GalviTix.Tests.Program
             using (var window = new MainWindow())
             {
                 window.OpenEthernet(instrument.Port);
-                window.Later(() => Call(window.Main, "ToolStripMenuItem1_Click", null, EventArgs.Empty));
+                window.Later(() => Call(window.Main, "CompassCalToolStripMenuItem_Click", null, EventArgs.Empty));
                 CompassCalForm form = WaitForForm<CompassCalForm>();
                 var wizard = Field<CompassCalibrationWizard>(form, "compassCalibrationWizard");
                 var manager = wizard.CompassCalManager;
@@ -435,7 +435,7 @@ namespace GalviTix.Tests.Program
         {
             using (var window = new MainWindow())
             {
-                var label = Field<Label>(window.Main, "label1");
+                var label = Field<Label>(window.Main, "labelAdmin");
                 string before = UiThread.Run(() => label.Text);
                 Func<string, EnableAdminForm> enter = password =>
                 {
