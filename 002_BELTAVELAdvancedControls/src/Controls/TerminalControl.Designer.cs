@@ -12,7 +12,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
     private void InitializeComponent() {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TerminalControl));
       this.toolStripBottom = new System.Windows.Forms.ToolStrip();
-      this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
+      this.toolStripLabelScript = new System.Windows.Forms.ToolStripLabel();
       this.toolStripButtonSend = new System.Windows.Forms.ToolStripButton();
       this.toolStripDropDownButton = new System.Windows.Forms.ToolStripDropDownButton();
       this.clearWindowStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -26,9 +26,9 @@ namespace BELTAVEL.AdvancedControls.Controls {
       this.toolStripLabel = new System.Windows.Forms.ToolStripLabel();
       this.textBoxReceived = new BELTAVEL.Controls.Common.RichTextBoxWithContextMenu();
       this.toolStripTop = new System.Windows.Forms.ToolStrip();
-      this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
-      this.toolStripTextBox1 = new System.Windows.Forms.ToolStripTextBox();
-      this.toolStripButton2 = new System.Windows.Forms.ToolStripButton();
+      this.toolStripButtonLog = new System.Windows.Forms.ToolStripButton();
+      this.toolStripTextBoxLogPath = new System.Windows.Forms.ToolStripTextBox();
+      this.toolStripButtonCopyPath = new System.Windows.Forms.ToolStripButton();
       this.toolStripButtonFind = new System.Windows.Forms.ToolStripButton();
       this.toolStripTextFind = new System.Windows.Forms.ToolStripTextBox();
       this.toolStripBottom.SuspendLayout();
@@ -41,7 +41,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
       this.toolStripBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
       this.toolStripBottom.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
       this.toolStripBottom.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripLabel1,
+            this.toolStripLabelScript,
             this.toolStripButtonSend,
             this.toolStripDropDownButton,
             this.toolStripSplitButtonBreak});
@@ -54,13 +54,13 @@ namespace BELTAVEL.AdvancedControls.Controls {
       this.toolStripBottom.Text = "toolStripBottom";
       this.toolStripBottom.LayoutCompleted += new System.EventHandler(this.toolStrip_LayoutCompleted);
       // 
-      // toolStripLabel1
+      // toolStripLabelScript
       // 
-      this.toolStripLabel1.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-      this.toolStripLabel1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.toolStripLabel1.ForeColor = System.Drawing.Color.White;
-      this.toolStripLabel1.Name = "toolStripLabel1";
-      this.toolStripLabel1.Size = new System.Drawing.Size(0, 22);
+      this.toolStripLabelScript.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+      this.toolStripLabelScript.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.toolStripLabelScript.ForeColor = System.Drawing.Color.White;
+      this.toolStripLabelScript.Name = "toolStripLabelScript";
+      this.toolStripLabelScript.Size = new System.Drawing.Size(0, 22);
       // 
       // toolStripButtonSend
       // 
@@ -198,9 +198,9 @@ namespace BELTAVEL.AdvancedControls.Controls {
       this.toolStripTop.BackColor = System.Drawing.Color.Transparent;
       this.toolStripTop.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
       this.toolStripTop.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripButton1,
-            this.toolStripTextBox1,
-            this.toolStripButton2,
+            this.toolStripButtonLog,
+            this.toolStripTextBoxLogPath,
+            this.toolStripButtonCopyPath,
             this.toolStripLabel,
             this.toolStripButtonFind,
             this.toolStripTextFind});
@@ -212,40 +212,40 @@ namespace BELTAVEL.AdvancedControls.Controls {
       this.toolStripTop.TabStop = true;
       this.toolStripTop.Text = "toolStripTop";
       // 
-      // toolStripButton1
+      // toolStripButtonLog
       // 
-      this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-      this.toolStripButton1.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton1.Image")));
-      this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-      this.toolStripButton1.Name = "toolStripButton1";
-      this.toolStripButton1.Size = new System.Drawing.Size(23, 22);
-      this.toolStripButton1.Text = "Log to File";
-      this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
+      this.toolStripButtonLog.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+      this.toolStripButtonLog.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButtonLog.Image")));
+      this.toolStripButtonLog.ImageTransparentColor = System.Drawing.Color.Magenta;
+      this.toolStripButtonLog.Name = "toolStripButtonLog";
+      this.toolStripButtonLog.Size = new System.Drawing.Size(23, 22);
+      this.toolStripButtonLog.Text = "Log to File";
+      this.toolStripButtonLog.Click += new System.EventHandler(this.toolStripButtonLog_Click);
       // 
-      // toolStripTextBox1
+      // toolStripTextBoxLogPath
       // 
-      this.toolStripTextBox1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(118)))), ((int)(((byte)(192)))));
-      this.toolStripTextBox1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-      this.toolStripTextBox1.Font = new System.Drawing.Font("Segoe UI", 9F);
-      this.toolStripTextBox1.ForeColor = System.Drawing.Color.White;
-      this.toolStripTextBox1.HideSelection = false;
-      this.toolStripTextBox1.Margin = new System.Windows.Forms.Padding(10, 0, 1, 0);
-      this.toolStripTextBox1.Name = "toolStripTextBox1";
-      this.toolStripTextBox1.ReadOnly = true;
-      this.toolStripTextBox1.Size = new System.Drawing.Size(500, 25);
+      this.toolStripTextBoxLogPath.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(118)))), ((int)(((byte)(192)))));
+      this.toolStripTextBoxLogPath.BorderStyle = System.Windows.Forms.BorderStyle.None;
+      this.toolStripTextBoxLogPath.Font = new System.Drawing.Font("Segoe UI", 9F);
+      this.toolStripTextBoxLogPath.ForeColor = System.Drawing.Color.White;
+      this.toolStripTextBoxLogPath.HideSelection = false;
+      this.toolStripTextBoxLogPath.Margin = new System.Windows.Forms.Padding(10, 0, 1, 0);
+      this.toolStripTextBoxLogPath.Name = "toolStripTextBoxLogPath";
+      this.toolStripTextBoxLogPath.ReadOnly = true;
+      this.toolStripTextBoxLogPath.Size = new System.Drawing.Size(500, 25);
       // 
-      // toolStripButton2
+      // toolStripButtonCopyPath
       // 
-      this.toolStripButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-      this.toolStripButton2.ForeColor = System.Drawing.Color.White;
-      this.toolStripButton2.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton2.Image")));
-      this.toolStripButton2.ImageTransparentColor = System.Drawing.Color.Magenta;
-      this.toolStripButton2.Name = "toolStripButton2";
-      this.toolStripButton2.Size = new System.Drawing.Size(23, 22);
-      this.toolStripButton2.Text = "Copy";
-      this.toolStripButton2.ToolTipText = "Copy Path to Clipboard";
-      this.toolStripButton2.Visible = false;
-      this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
+      this.toolStripButtonCopyPath.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+      this.toolStripButtonCopyPath.ForeColor = System.Drawing.Color.White;
+      this.toolStripButtonCopyPath.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButtonCopyPath.Image")));
+      this.toolStripButtonCopyPath.ImageTransparentColor = System.Drawing.Color.Magenta;
+      this.toolStripButtonCopyPath.Name = "toolStripButtonCopyPath";
+      this.toolStripButtonCopyPath.Size = new System.Drawing.Size(23, 22);
+      this.toolStripButtonCopyPath.Text = "Copy";
+      this.toolStripButtonCopyPath.ToolTipText = "Copy Path to Clipboard";
+      this.toolStripButtonCopyPath.Visible = false;
+      this.toolStripButtonCopyPath.Click += new System.EventHandler(this.toolStripButtonCopyPath_Click);
       // 
       // toolStripButtonFind
       // 
@@ -301,11 +301,11 @@ namespace BELTAVEL.AdvancedControls.Controls {
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
     private System.Windows.Forms.ToolStripMenuItem disableWindowToolStripMenuItem;
     private System.Windows.Forms.ToolStripLabel toolStripLabel;
-    private System.Windows.Forms.ToolStripLabel toolStripLabel1;
+    private System.Windows.Forms.ToolStripLabel toolStripLabelScript;
     private System.Windows.Forms.ToolStrip toolStripTop;
-    private System.Windows.Forms.ToolStripButton toolStripButton1;
-    private System.Windows.Forms.ToolStripTextBox toolStripTextBox1;
-    private System.Windows.Forms.ToolStripButton toolStripButton2;
+    private System.Windows.Forms.ToolStripButton toolStripButtonLog;
+    private System.Windows.Forms.ToolStripTextBox toolStripTextBoxLogPath;
+    private System.Windows.Forms.ToolStripButton toolStripButtonCopyPath;
     private System.Windows.Forms.ToolStripTextBox toolStripTextFind;
     private System.Windows.Forms.ToolStripButton toolStripButtonFind;
   }

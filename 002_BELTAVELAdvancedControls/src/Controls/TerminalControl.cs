@@ -219,16 +219,16 @@ namespace BELTAVEL.AdvancedControls.Controls {
     private void UpdateLogName() {
       var path = Path.GetFileName(_logName);
 
-      var textSize = TextRenderer.MeasureText(_logName, toolStripTextBox1.Font);
-      var textSize2 = TextRenderer.MeasureText(path, toolStripTextBox1.Font);
+      var textSize = TextRenderer.MeasureText(_logName, toolStripTextBoxLogPath.Font);
+      var textSize2 = TextRenderer.MeasureText(path, toolStripTextBoxLogPath.Font);
 
       if (this.Width > 500) {
-        toolStripTextBox1.Size = new Size(textSize.Width + 10, 25);
-        toolStripTextBox1.Text = _logName;
+        toolStripTextBoxLogPath.Size = new Size(textSize.Width + 10, 25);
+        toolStripTextBoxLogPath.Text = _logName;
       }
       else {
-        toolStripTextBox1.Size = new Size(textSize2.Width + 10, 25);
-        toolStripTextBox1.Text = path;
+        toolStripTextBoxLogPath.Size = new Size(textSize2.Width + 10, 25);
+        toolStripTextBoxLogPath.Text = path;
       }
     }
     
@@ -238,8 +238,8 @@ namespace BELTAVEL.AdvancedControls.Controls {
     /// </summary>
     public void SetLogPath(string name)   {
       _logName = name;
-      this.toolStripTextBox1.Visible = logging;
-      this.toolStripButton2.Visible = logging;
+      this.toolStripTextBoxLogPath.Visible = logging;
+      this.toolStripButtonCopyPath.Visible = logging;
 
       if (logging) 
         UpdateLogName();      
@@ -250,7 +250,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
     /// </summary>
     public void SetScriptLabel(string text) {
       this.Invoke(new Action(() => {
-        this.toolStripLabel1.Text = text;
+        this.toolStripLabelScript.Text = text;
       }));
     }
 
@@ -712,7 +712,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
       _timerLog.Interval = 200;
       _timerLog.Start();
 
-      this.toolStripButton1.ToolTipText = "Stop Logging";
+      this.toolStripButtonLog.ToolTipText = "Stop Logging";
 
     }
 
@@ -726,7 +726,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
       logging = false;
       this.toolStripLabel.Text = "";
 
-      this.toolStripButton1.ToolTipText = "Log to File";
+      this.toolStripButtonLog.ToolTipText = "Log to File";
     }
 
     /// <summary>
@@ -1017,7 +1017,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
     /// Stopping an active log needs a Yes in the confirmation box, while starting needs none.
     /// Either way the owner handles the change through ChangeLogStatus.
     /// </summary>
-    private void toolStripButton1_Click(object sender, EventArgs e) {
+    private void toolStripButtonLog_Click(object sender, EventArgs e) {
       if (logging) {
         var res = MessageBoxEx.YesNo(BELTAVEL.CommonStrings.CommonStrings.StopLogging, BELTAVEL.CommonStrings.CommonStrings.Logging, true);
 
@@ -1031,7 +1031,7 @@ namespace BELTAVEL.AdvancedControls.Controls {
     /// <summary>
     /// Copies the log path only when one has been set.
     /// </summary>
-    private void toolStripButton2_Click(object sender, EventArgs e) {
+    private void toolStripButtonCopyPath_Click(object sender, EventArgs e) {
       if (!string.IsNullOrEmpty(_logName)) {
         Clipboard.SetText(_logName);
       }

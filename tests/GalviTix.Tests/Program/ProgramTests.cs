@@ -416,7 +416,7 @@ namespace GalviTix.Tests.Program
                 using (var window = new MainWindow())
                 {
                     SessionForm form = window.OpenEthernet(instrument.Port);
-                    window.Later(() => Field<ToolStripButton>(form.terminalControl, "toolStripButton1").PerformClick());
+                    window.Later(() => Field<ToolStripButton>(form.terminalControl, "toolStripButtonLog").PerformClick());
                     AnswerFileDialog(log);
                     Assert.True(UiThread.WaitFor(() => form.Session.DataLogger.IsOpen, 5000));
                     Assert.True(Send(form, "TS?", "Time Set"));
