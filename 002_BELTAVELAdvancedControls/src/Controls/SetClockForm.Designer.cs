@@ -13,17 +13,17 @@ namespace BELTAVEL.AdvancedControls.Controls
     private IContainer components;
     private Label labelLocalDiff;
     private Label labelSetTime;
-    private Panel panelTime;
+    private Panel panelLocal;
     private Label labelLocal;
     private Label labelLocalDate;
     private Label labelLocalTime;
     private HighlightButton buttonSetLocalTime;
-    private Panel panel1;
+    private Panel panelUtc;
     private Label labelUTC;
     private Label labelUTCDate;
     private Label labelUTCTime;
     private HighlightButton buttonSetGMTTime;
-    private Panel panel2;
+    private Panel panelManual;
     private Label labelManual;
     private HighlightButton buttonManualTime;
     private DateTimePicker dateTimePickerManual;
@@ -99,17 +99,17 @@ namespace BELTAVEL.AdvancedControls.Controls
 
     private void UpdateTime(object sender, EventArgs e)
     {
-      this.BeginInvoke((Delegate) (EventHandler) ((a, b) =>
+      this.BeginInvoke((EventHandler) ((a, b) =>
       {
-        DateTime now1 = DateTime.Now;
+        DateTime now = DateTime.Now;
         DateTime utcNow = DateTime.UtcNow;
-        if (this.panelTime.Visible)
+        if (this.panelLocal.Visible)
         {
-          this.labelLocalTime.Text = now1.ToLongTimeString();
-          this.labelLocalDate.Text = now1.ToShortDateString();
-          this.labelLocalDiff.Text = (now1 - utcNow).TotalHours.ToString() + " " + CommonStrings.CommonStrings.UnitHours;
+          this.labelLocalTime.Text = now.ToLongTimeString();
+          this.labelLocalDate.Text = now.ToShortDateString();
+          this.labelLocalDiff.Text = (now - utcNow).TotalHours.ToString() + " " + CommonStrings.CommonStrings.UnitHours;
         }
-        if (!this.panel1.Visible)
+        if (!this.panelUtc.Visible)
           return;
         this.labelUTCTime.Text = utcNow.ToLongTimeString();
         this.labelUTCDate.Text = utcNow.ToShortDateString();
@@ -123,10 +123,10 @@ namespace BELTAVEL.AdvancedControls.Controls
       {
         this._timer.Elapsed -= new System.Timers.ElapsedEventHandler(this.UpdateTime);
         this._timer.Enabled = false;
-        this._timer = (System.Timers.Timer) null;
+        this._timer = null;
       }
       if (this._port != null)
-        this._port = (BasePort) null;
+        this._port = null;
       this.Dispose();
     }
 
@@ -149,21 +149,21 @@ namespace BELTAVEL.AdvancedControls.Controls
 
     private void SetClockForm_Load(object sender, EventArgs e)
     {
-      bool flag = false;
+      bool singleClock = false;
       if (this._type == DisplayClockType.Local)
       {
-        flag = true;
-        this.panel1.Visible = false;
+        singleClock = true;
+        this.panelUtc.Visible = false;
       }
       else if (this._type == DisplayClockType.GMT)
       {
-        flag = true;
-        this.panel1.Location = new Point(this.panelTime.Location.X, this.panelTime.Location.Y);
-        this.panelTime.Visible = false;
+        singleClock = true;
+        this.panelUtc.Location = new Point(this.panelLocal.Location.X, this.panelLocal.Location.Y);
+        this.panelLocal.Visible = false;
       }
-      if (flag)
+      if (singleClock)
         this.Size = new Size(this.Width, this.Height - 88);
-      this.UpdateTime((object) this, (EventArgs) null);
+      this.UpdateTime(this, null);
       this._timer.Interval = 500.0;
       this._timer.Elapsed += new System.Timers.ElapsedEventHandler(this.UpdateTime);
       this._timer.Enabled = true;
@@ -180,23 +180,23 @@ namespace BELTAVEL.AdvancedControls.Controls
     {
       this.labelLocalDiff = new Label();
       this.labelSetTime = new Label();
-      this.panelTime = new Panel();
+      this.panelLocal = new Panel();
       this.labelLocal = new Label();
       this.labelLocalDate = new Label();
       this.labelLocalTime = new Label();
       this.buttonSetLocalTime = new HighlightButton();
-      this.panel1 = new Panel();
+      this.panelUtc = new Panel();
       this.labelUTC = new Label();
       this.labelUTCDate = new Label();
       this.labelUTCTime = new Label();
       this.buttonSetGMTTime = new HighlightButton();
-      this.panel2 = new Panel();
+      this.panelManual = new Panel();
       this.dateTimePickerManual = new DateTimePicker();
       this.labelManual = new Label();
       this.buttonManualTime = new HighlightButton();
-      this.panelTime.SuspendLayout();
-      this.panel1.SuspendLayout();
-      this.panel2.SuspendLayout();
+      this.panelLocal.SuspendLayout();
+      this.panelUtc.SuspendLayout();
+      this.panelManual.SuspendLayout();
       this.SuspendLayout();
       this.labelLocalDiff.AutoSize = true;
       this.labelLocalDiff.Font = new Font("Segoe UI", 8.25f);
@@ -215,16 +215,16 @@ namespace BELTAVEL.AdvancedControls.Controls
       this.labelSetTime.Size = new Size(154, 45);
       this.labelSetTime.TabIndex = 23;
       this.labelSetTime.Text = "Set Time";
-      this.panelTime.BackColor = Color.FromArgb(0, 91, 191);
-      this.panelTime.Controls.Add((Control) this.labelLocal);
-      this.panelTime.Controls.Add((Control) this.labelLocalDiff);
-      this.panelTime.Controls.Add((Control) this.labelLocalDate);
-      this.panelTime.Controls.Add((Control) this.labelLocalTime);
-      this.panelTime.Controls.Add((Control) this.buttonSetLocalTime);
-      this.panelTime.Location = new Point(3, 51);
-      this.panelTime.Name = "panelTime";
-      this.panelTime.Size = new Size(406, 86);
-      this.panelTime.TabIndex = 34;
+      this.panelLocal.BackColor = Color.FromArgb(0, 91, 191);
+      this.panelLocal.Controls.Add(this.labelLocal);
+      this.panelLocal.Controls.Add(this.labelLocalDiff);
+      this.panelLocal.Controls.Add(this.labelLocalDate);
+      this.panelLocal.Controls.Add(this.labelLocalTime);
+      this.panelLocal.Controls.Add(this.buttonSetLocalTime);
+      this.panelLocal.Location = new Point(3, 51);
+      this.panelLocal.Name = "panelLocal";
+      this.panelLocal.Size = new Size(406, 86);
+      this.panelLocal.TabIndex = 34;
       this.labelLocal.AutoSize = true;
       this.labelLocal.BackColor = Color.Transparent;
       this.labelLocal.Font = new Font("Arial Unicode MS", 18f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
@@ -267,15 +267,15 @@ namespace BELTAVEL.AdvancedControls.Controls
       this.buttonSetLocalTime.Text = "Set Local";
       this.buttonSetLocalTime.UseVisualStyleBackColor = false;
       this.buttonSetLocalTime.Click += new EventHandler(this.buttonSetLocalTime_Click);
-      this.panel1.BackColor = Color.FromArgb(84, 188, 0);
-      this.panel1.Controls.Add((Control) this.labelUTC);
-      this.panel1.Controls.Add((Control) this.labelUTCDate);
-      this.panel1.Controls.Add((Control) this.labelUTCTime);
-      this.panel1.Controls.Add((Control) this.buttonSetGMTTime);
-      this.panel1.Location = new Point(3, 143);
-      this.panel1.Name = "panel1";
-      this.panel1.Size = new Size(406, 86);
-      this.panel1.TabIndex = 34;
+      this.panelUtc.BackColor = Color.FromArgb(84, 188, 0);
+      this.panelUtc.Controls.Add(this.labelUTC);
+      this.panelUtc.Controls.Add(this.labelUTCDate);
+      this.panelUtc.Controls.Add(this.labelUTCTime);
+      this.panelUtc.Controls.Add(this.buttonSetGMTTime);
+      this.panelUtc.Location = new Point(3, 143);
+      this.panelUtc.Name = "panelUtc";
+      this.panelUtc.Size = new Size(406, 86);
+      this.panelUtc.TabIndex = 34;
       this.labelUTC.AutoSize = true;
       this.labelUTC.BackColor = Color.Transparent;
       this.labelUTC.Font = new Font("Arial Unicode MS", 18f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
@@ -318,14 +318,14 @@ namespace BELTAVEL.AdvancedControls.Controls
       this.buttonSetGMTTime.Text = "Set GMT";
       this.buttonSetGMTTime.UseVisualStyleBackColor = false;
       this.buttonSetGMTTime.Click += new EventHandler(this.buttonSetGMTTime_Click);
-      this.panel2.BackColor = Color.FromArgb(188, 84, 0);
-      this.panel2.Controls.Add((Control) this.dateTimePickerManual);
-      this.panel2.Controls.Add((Control) this.labelManual);
-      this.panel2.Controls.Add((Control) this.buttonManualTime);
-      this.panel2.Location = new Point(3, 235);
-      this.panel2.Name = "panel2";
-      this.panel2.Size = new Size(406, 86);
-      this.panel2.TabIndex = 35;
+      this.panelManual.BackColor = Color.FromArgb(188, 84, 0);
+      this.panelManual.Controls.Add(this.dateTimePickerManual);
+      this.panelManual.Controls.Add(this.labelManual);
+      this.panelManual.Controls.Add(this.buttonManualTime);
+      this.panelManual.Location = new Point(3, 235);
+      this.panelManual.Name = "panelManual";
+      this.panelManual.Size = new Size(406, 86);
+      this.panelManual.TabIndex = 35;
       this.dateTimePickerManual.CustomFormat = "yy/MM/dd HH:mm:ss";
       this.dateTimePickerManual.Format = DateTimePickerFormat.Custom;
       this.dateTimePickerManual.Location = new Point(8, 57);
@@ -362,10 +362,10 @@ namespace BELTAVEL.AdvancedControls.Controls
       this.AutoScaleMode = AutoScaleMode.Font;
       this.BackColor = Color.White;
       this.ClientSize = new Size(412, 324);
-      this.Controls.Add((Control) this.panel2);
-      this.Controls.Add((Control) this.labelSetTime);
-      this.Controls.Add((Control) this.panel1);
-      this.Controls.Add((Control) this.panelTime);
+      this.Controls.Add(this.panelManual);
+      this.Controls.Add(this.labelSetTime);
+      this.Controls.Add(this.panelUtc);
+      this.Controls.Add(this.panelLocal);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.MaximizeBox = false;
       this.MinimizeBox = false;
@@ -376,12 +376,12 @@ namespace BELTAVEL.AdvancedControls.Controls
       this.Text = "Set Time";
       this.FormClosing += new FormClosingEventHandler(this.SetClockForm_FormClosing);
       this.Load += new EventHandler(this.SetClockForm_Load);
-      this.panelTime.ResumeLayout(false);
-      this.panelTime.PerformLayout();
-      this.panel1.ResumeLayout(false);
-      this.panel1.PerformLayout();
-      this.panel2.ResumeLayout(false);
-      this.panel2.PerformLayout();
+      this.panelLocal.ResumeLayout(false);
+      this.panelLocal.PerformLayout();
+      this.panelUtc.ResumeLayout(false);
+      this.panelUtc.PerformLayout();
+      this.panelManual.ResumeLayout(false);
+      this.panelManual.PerformLayout();
       this.ResumeLayout(false);
       this.PerformLayout();
     }

@@ -31,10 +31,10 @@ namespace BELTAVEL.AdvancedControls.Controls
       this.panel.SuspendLayout();
       this.SuspendLayout();
       this.panel.BackColor = Color.Transparent;
-      this.panel.Controls.Add((Control) this.labelSysTime);
-      this.panel.Controls.Add((Control) this.labelSystemDate);
-      this.panel.Controls.Add((Control) this.labelSystemTime);
-      this.panel.Controls.Add((Control) this.buttonSetTime);
+      this.panel.Controls.Add(this.labelSysTime);
+      this.panel.Controls.Add(this.labelSystemDate);
+      this.panel.Controls.Add(this.labelSystemTime);
+      this.panel.Controls.Add(this.buttonSetTime);
       this.panel.Location = new Point(0, 0);
       this.panel.Margin = new Padding(0);
       this.panel.Name = "panel";
@@ -84,7 +84,7 @@ namespace BELTAVEL.AdvancedControls.Controls
       this.AutoScaleDimensions = new SizeF(6f, 13f);
       this.AutoScaleMode = AutoScaleMode.Font;
       this.BackColor = Color.FromArgb(0, 118, 192);
-      this.Controls.Add((Control) this.panel);
+      this.Controls.Add(this.panel);
       this.DoubleBuffered = true;
       this.Name = "SystemTimeControl";
       this.Size = new Size(406, 86);
