@@ -65,12 +65,12 @@ namespace BELTAVEL.AdvancedControls.Controls
 
         #region Constructor/Destructor
 
-        public FirmwareUpdateForm(string fileName, BELTAVEL.Communications.BasePort port, Action<bool> f, bool baudChange, bool inBootloader)
+        public FirmwareUpdateForm(string fileName, BELTAVEL.Communications.BasePort port, Action<bool> setSilent, bool baudChange, bool inBootloader)
         {
             InitializeComponent();
             _fileName = fileName;
             _port = port;
-            _f = f;
+            _setSilent = setSilent;
             _baudChange = baudChange;
             _inBootloader = inBootloader;
         }
@@ -99,7 +99,7 @@ namespace BELTAVEL.AdvancedControls.Controls
 
         private BELTAVEL.Communications.BasePort _port;
 
-        private Action<bool> _f;
+        private Action<bool> _setSilent;
 
         private bool _baudChange;
 
@@ -107,7 +107,7 @@ namespace BELTAVEL.AdvancedControls.Controls
 
         private void FirmwareUpdateForm_Shown(object sender, EventArgs e)
         {
-            firmwareUpdateControl1.StartFirmwareUpdate(_fileName, _port, _f, _baudChange, _inBootloader);
+            firmwareUpdateControl1.StartFirmwareUpdate(_fileName, _port, _setSilent, _baudChange, _inBootloader);
         }
 
         #endregion
