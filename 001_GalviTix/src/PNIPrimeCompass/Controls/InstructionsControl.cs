@@ -41,12 +41,12 @@ namespace GalviTix.PNIPrimeCompass.Controls {
         /// Holds one heading in degrees per step, indexed by step - 1, for the layout without a
         /// fixture. All the per-step tables must keep 12 entries in the same step order.
         /// </summary>
-        private float[] ANGELS = { 0, 90, 180, 270, 30, 60, 120, 150, 210, 240, 300, 330};
+        private float[] ANGLES = { 0, 90, 180, 270, 30, 60, 120, 150, 210, 240, 300, 330};
         /// <summary>
         /// Holds the fixture rotation per step. From step 5 on, the same angle appears for two
         /// consecutive steps, and the beam rows below tell those two steps apart.
         /// </summary>
-        private float[] ANGELS_FIXTURE = { 0, 90, 180, 270, 110,110, 160, 160, 290,290, 340,340 };
+        private float[] ANGLES_FIXTURE = { 0, 90, 180, 270, 110,110, 160, 160, 290,290, 340,340 };
 
         /// <summary>
         /// Gives the clockwise order of beam numbers around a face. DrawFace finds the raised beam
@@ -69,7 +69,7 @@ namespace GalviTix.PNIPrimeCompass.Controls {
                                         { 3, 1 }, { 1, 4 } , { 2, 3 }, { 4, 2 } ,
                                         { 3, 1 }, { 1, 4 } , { 2, 3 }, { 4, 2 } } ; // for ADCP
 
-        private int[,] BEAMS_UP_FIXTUE = {  { 1, 0 }, { 2, 0 } , { 1, 0 }, { 2, 0 } , 
+        private int[,] BEAMS_UP_FIXTURE = {  { 1, 0 }, { 2, 0 } , { 1, 0 }, { 2, 0 } , 
                                             { 4, 2 }, { 1, 4 } , { 3, 1 }, { 2, 3 } ,
                                             { 4, 2 }, { 1, 4 } , { 3, 1 }, { 2, 3 }} ; // for ADCP with fixture
 
@@ -82,8 +82,8 @@ namespace GalviTix.PNIPrimeCompass.Controls {
         /// Both bitmaps are scaled once to ADCP_HEIGHT pixels tall so each step only draws them and
         /// never resizes them.
         /// </summary>
-        private Bitmap image1;
-        private Bitmap image2;
+        private Bitmap tilt40Image;
+        private Bitmap tilt65Image;
         #endregion
 
         #region Constructor
@@ -110,12 +110,12 @@ namespace GalviTix.PNIPrimeCompass.Controls {
             int newHeight = ADCP_HEIGHT;
             // Keeps the aspect ratio by multiplying before dividing in integers. For example, a
             // 300 by 600 source becomes 75 by 150.
-            image1 = new Bitmap(originalImage, new Size(width * newHeight / height, newHeight));
+            tilt40Image = new Bitmap(originalImage, new Size(width * newHeight / height, newHeight));
 
             width = originalImage2.Width;
             height = originalImage2.Height;
             newHeight = ADCP_HEIGHT;
-            image2 = new Bitmap(originalImage2, new Size(width * newHeight / height, newHeight));
+            tilt65Image = new Bitmap(originalImage2, new Size(width * newHeight / height, newHeight));
 
         }
 
@@ -172,9 +172,9 @@ namespace GalviTix.PNIPrimeCompass.Controls {
                     // The plan label sits 20 pixels lower in this layout than in the other branch.
                     labelPlan.Location = new Point(0, 220);
 
-                    int beam1 = BEAMS_UP_FIXTUE[index, 0];
-                    int beam2 = BEAMS_UP_FIXTUE[index, 1];
-                    labelElevation.Text =string.Format(CommonStrings.SetFixtureTilt, fixture_angle.ToString(), ANGELS_FIXTURE[index]);
+                    int beam1 = BEAMS_UP_FIXTURE[index, 0];
+                    int beam2 = BEAMS_UP_FIXTURE[index, 1];
+                    labelElevation.Text =string.Format(CommonStrings.SetFixtureTilt, fixture_angle.ToString(), ANGLES_FIXTURE[index]);
                     // A second beam of 0 selects the one-beam message; otherwise both beam numbers
                     // go into the two-beam message.
                     labelPlan.Text = (beam2 == 0 ? string.Format(CommonStrings.RollADCPSoBeamIsUp, beam1) : string.Format( CommonStrings.RollADCPSoBeamsAreUp, beam1, beam2));
@@ -183,14 +183,14 @@ namespace GalviTix.PNIPrimeCompass.Controls {
                     // rotated by the tilt about its bottom-right corner. Each tilt uses its own
                     // offsets so the shape lines up with its bitmap.
                     if( step <= 4 ) {
-                        graphics.DrawImage(image1, ADCP_WIDTH, 70 + deltaY);
+                        graphics.DrawImage(tilt40Image, ADCP_WIDTH, 70 + deltaY);
 
                         Rectangle adcpRect= new Rectangle(70,30 + deltaY, ADCP_WIDTH, ADCP_HEIGHT);
                         RotateRectangle(graphics, adcpRect, FIXTURE_ANG[0],false,false);
 
 
                     } else {
-                        graphics.DrawImage(image2, ADCP_WIDTH, 70 + deltaY);
+                        graphics.DrawImage(tilt65Image, ADCP_WIDTH, 70 + deltaY);
 
                         Rectangle adcpRect = new Rectangle(55, 20 + deltaY, ADCP_WIDTH, ADCP_HEIGHT);
                         RotateRectangle(graphics, adcpRect, FIXTURE_ANG[1],false,false);
@@ -200,12 +200,12 @@ namespace GalviTix.PNIPrimeCompass.Controls {
                     // painted over it. Both turn about this rectangle's centre, (440, 50 + deltaY
                     // + 75).
                     Rectangle rect = new Rectangle( 400, 50+ deltaY, ADCP_WIDTH, ADCP_HEIGHT);
-                    int ang = (int)ANGELS_FIXTURE[index];
+                    int ang = (int)ANGLES_FIXTURE[index];
                     RotateFixture(graphics, rect, ang);
                     RotateRectangle(graphics, rect, ang, true, false);
                     // With x + r = 440 and y + r = 50 + deltaY + 75, the angle text falls on a
                     // circle of radius 75 around the same centre the fixture turned about.
-                    DegLabel(graphics, 365, 50 + deltaY, 75, ANGELS_FIXTURE[index]);
+                    DegLabel(graphics, 365, 50 + deltaY, 75, ANGLES_FIXTURE[index]);
 
                     DrawFace(graphics, ADCP_WIDTH,250 + deltaY, index);
                 } else {
@@ -215,11 +215,11 @@ namespace GalviTix.PNIPrimeCompass.Controls {
                     string beam = (beam2 == 0 ? " " : "s ");
                     string labelRight = (beam2 == 0 ? " is up" : " and " + beam2+ " are equally up");
 
-                    labelElevation.Text = string.Format(CommonStrings.SetADCPVertically, ANGELS[index]);
+                    labelElevation.Text = string.Format(CommonStrings.SetADCPVertically, ANGLES[index]);
                     labelPlan.Text = "Tilt ADCP " + fixture_angle + " deg so beam" + beam + beam1 + labelRight + " and take a sample";
                     // The upper face shows beam 1 pointing at this step's heading, and the lower
                     // face shows which beams must end up raised.
-                    DrawFaceWithAngle(graphics, 350,50 + deltaY, ANGELS[index]);
+                    DrawFaceWithAngle(graphics, 350,50 + deltaY, ANGLES[index]);
                     DrawFace(graphics,350,230 + deltaY,index);
 
                     Rectangle r = new Rectangle(ADCP_WIDTH, 35 + deltaY, ADCP_WIDTH, ADCP_HEIGHT);
@@ -348,7 +348,7 @@ namespace GalviTix.PNIPrimeCompass.Controls {
         /// <param name="graphics">
         /// <param name="x">shift along X
         /// <param name="y">shift along Y
-        /// <param name="index">index row and column in array fixture BEAMS_UP_FIXTUE
+        /// <param name="index">index row and column in array fixture BEAMS_UP_FIXTURE
         public void DrawFace( Graphics graphics, int x, int y, int index ) {
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
@@ -356,8 +356,8 @@ namespace GalviTix.PNIPrimeCompass.Controls {
 
             // The second beam only matters as zero or non-zero here, and it decides whether two
             // circles are highlighted.
-            int beam = ( WithFixture ? BEAMS_UP_FIXTUE[index, 0] : BEAMS_UP[index, 0] );
-            int beam2 = ( WithFixture ? BEAMS_UP_FIXTUE[index, 1] : BEAMS_UP[index, 1] );
+            int beam = ( WithFixture ? BEAMS_UP_FIXTURE[index, 0] : BEAMS_UP[index, 0] );
+            int beam2 = ( WithFixture ? BEAMS_UP_FIXTURE[index, 1] : BEAMS_UP[index, 1] );
 
             int actualOrder = 0;
 
