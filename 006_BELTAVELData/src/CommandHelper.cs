@@ -694,14 +694,14 @@ namespace BELTAVEL.Data
             if (string.IsNullOrEmpty(notes))
                 return string.Empty;
 
-            char[] delaimit = new char[1] { '\n' };
-            string[] s1 = notes.Split(delaimit, StringSplitOptions.None);
+            char[] separator = new char[1] { '\n' };
+            string[] lines = notes.Split(separator, StringSplitOptions.None);
 
             string cmds = "; User notes:" + Environment.NewLine;
 
-            for (int i = 0; i < s1.Length; ++i)
+            for (int i = 0; i < lines.Length; ++i)
             {
-                cmds += "; " + s1[i] + Environment.NewLine;
+                cmds += "; " + lines[i] + Environment.NewLine;
             }
 
             return cmds;
@@ -755,12 +755,12 @@ namespace BELTAVEL.Data
                 return string.Empty;
 
             string cmds = CommonStrings.CommonStrings.StartUserCommandsData + Environment.NewLine;
-            char[] delaimit = new char[1] { '\n' };
-            string[] s1 = userCmds.Split(delaimit, StringSplitOptions.None);
+            char[] separator = new char[1] { '\n' };
+            string[] lines = userCmds.Split(separator, StringSplitOptions.None);
 
-            for (int i = 0; i < s1.Length; ++i)
+            for (int i = 0; i < lines.Length; ++i)
             {
-                cmds += s1[i] + Environment.NewLine;
+                cmds += lines[i] + Environment.NewLine;
             }
 
             cmds += CommonStrings.CommonStrings.EndUserCommandsData + Environment.NewLine;
@@ -1078,19 +1078,19 @@ namespace BELTAVEL.Data
             double pingInterval = 0;
             deployment.GetSettingValue(SettingId.PingInterval, ref pingInterval);
             double interval = pingInterval;
-            int ijunk = (int)Units.SecondsToMinutes(interval);
-            double remainder = interval - Units.MinutesToSeconds(ijunk);
-            cmds += "TP" + string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00.00}", ijunk, remainder) + Environment.NewLine;
+            int minutes = (int)Units.SecondsToMinutes(interval);
+            double remainder = interval - Units.MinutesToSeconds(minutes);
+            cmds += "TP" + string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00.00}", minutes, remainder) + Environment.NewLine;
 
             // TE - Ensemble
             x = 0;
             deployment.GetSettingValue(SettingId.EnsembleInterval, ref x);
             double ensembleInterval = Math.Round(Units.DaysToSeconds(x));
-            int j = (int)Units.SecondsToHours(ensembleInterval);
-            remainder = ensembleInterval - Units.HoursToSeconds(j);
-            ijunk = (int)Units.SecondsToMinutes(remainder);
-            remainder = remainder - Units.MinutesToSeconds(ijunk);
-            cmds += "TE" + string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00.00}", j, ijunk, remainder) + Environment.NewLine;
+            int hours = (int)Units.SecondsToHours(ensembleInterval);
+            remainder = ensembleInterval - Units.HoursToSeconds(hours);
+            minutes = (int)Units.SecondsToMinutes(remainder);
+            remainder = remainder - Units.MinutesToSeconds(minutes);
+            cmds += "TE" + string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00.00}", hours, minutes, remainder) + Environment.NewLine;
             // TC - Disabled for Pinnacle, as it has only TB for rep bursts
 
             // TB1, TE2, TP2
@@ -1103,26 +1103,26 @@ namespace BELTAVEL.Data
                 x = 0;
                 deployment.GetSettingValue(SettingId.BurstOffset, ref x);
                 double offset = x;
-                ijunk = (int)Units.SecondsToMinutes(offset);
-                remainder = offset - Units.MinutesToSeconds(ijunk);
-                cmds += string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00.00} ", ijunk, remainder);
+                minutes = (int)Units.SecondsToMinutes(offset);
+                remainder = offset - Units.MinutesToSeconds(minutes);
+                cmds += string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00.00} ", minutes, remainder);
 
                 x = 0;
                 deployment.GetSettingValue(SettingId.PingInterval2, ref x);
                 double interval2 = x;
-                ijunk = (int)Units.SecondsToMinutes(interval2);
-                remainder = interval2 - Units.MinutesToSeconds(ijunk);
-                cmds += string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00.00} ", ijunk, remainder);  // TP2
+                minutes = (int)Units.SecondsToMinutes(interval2);
+                remainder = interval2 - Units.MinutesToSeconds(minutes);
+                cmds += string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00.00} ", minutes, remainder);  // TP2
 
                 // Second TE
                 x = 0;
                 deployment.GetSettingValue(SettingId.EnsembleInterval2, ref x);
                 ensembleInterval = Math.Round(Units.DaysToSeconds(x));
-                j = (int)Units.SecondsToHours(ensembleInterval);
-                remainder = ensembleInterval - Units.HoursToSeconds(j);
-                ijunk = (int)Units.SecondsToMinutes(remainder);
-                remainder = remainder - Units.MinutesToSeconds(ijunk);
-                cmds += string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00.00}", j, ijunk, remainder) + Environment.NewLine;
+                hours = (int)Units.SecondsToHours(ensembleInterval);
+                remainder = ensembleInterval - Units.HoursToSeconds(hours);
+                minutes = (int)Units.SecondsToMinutes(remainder);
+                remainder = remainder - Units.MinutesToSeconds(minutes);
+                cmds += string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00.00}", hours, minutes, remainder) + Environment.NewLine;
             }
 
             // TF: Delayed Start
