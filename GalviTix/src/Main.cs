@@ -1614,8 +1614,8 @@ namespace GalviTix
 
         string response = session.Port.Response.ToUpper();
         // isAbs selects .abs packages, and all other types use .m0. Example: Aquadopp sets both
-        // flags, AquadoppTradeShow sets only isAqadopp and uses .m0, and AwacOld sets only isAbs.
-        bool isAqadopp = (iType == AdcpType.Aquadopp || iType == AdcpType.AquadoppTradeShow);
+        // flags, AquadoppTradeShow sets only isAquadopp and uses .m0, and AwacOld sets only isAbs.
+        bool isAquadopp = (iType == AdcpType.Aquadopp || iType == AdcpType.AquadoppTradeShow);
         bool isAbs = (iType == AdcpType.AwacOld || iType == AdcpType.Aquadopp);
 
         List<AdcpType> upgradableTypes = new List<AdcpType>
@@ -1639,7 +1639,7 @@ namespace GalviTix
           return;
         }
 
-        string firmwareType = (isAbs) ? @" (*.abs)|*.abs" : @" (*.m0)|*.m0";;
+        string firmwareType = (isAbs) ? @" (*.abs)|*.abs" : @" (*.m0)|*.m0";
 
         var openFileDialog = new OpenFileDialog
                                {
@@ -1655,7 +1655,7 @@ namespace GalviTix
         // Turned off for the length of the modal update dialog and turned back on afterwards,
         // whatever the outcome.
         session.MonitorCBCommand = false;
-        var fwUpgradeForm = new FirmwareUpdateForm(packageFile, session.Port, SetSilent, isAbs, isAqadopp);
+        var fwUpgradeForm = new FirmwareUpdateForm(packageFile, session.Port, SetSilent, isAbs, isAquadopp);
         fwUpgradeForm.ShowDialog();
         session.MonitorCBCommand = true;
         if (fwUpgradeForm.IsSuccessful)
