@@ -80,7 +80,13 @@ namespace BELTAVEL.AdvancedControls.Controls
             get { return labelDescFirmUpdate.Visible; }
             // The setter also changes the info label or the link label, but the getter reads only
             // the caption, and UpdateLink still decides which of link or info label appears.
-            set { firmwareUpdateHidden = !value; labelDescFirmUpdate.Visible = value; labelInfo.Visible = value && !hasFirmwareLink; linkLabel.Visible = value && hasFirmwareLink; }
+            set
+            {
+                firmwareUpdateHidden = !value;
+                labelDescFirmUpdate.Visible = value;
+                labelInfo.Visible = value && !hasFirmwareLink;
+                linkLabel.Visible = value && hasFirmwareLink;
+            }
         }
         #endregion
 

@@ -367,9 +367,9 @@ namespace BELTAVEL.AdvancedControls.Controls {
 
     /// <summary>
     /// The background is set together with the command box: white when open, light yellow if
-    /// disabled, and light gray when closed. When the call comes from another thread, both are posted
-    /// to the UI thread with BeginInvoke; otherwise they run at once. A closed port disables the box
-    /// and clears any half-typed command.
+    /// disabled, and light gray when closed. When the call comes from another thread, both are
+    /// posted to the UI thread with BeginInvoke; otherwise they run at once. A closed port disables
+    /// the box and clears any half-typed command.
     /// </summary>
     private void OnPortStatusChanged() {
       if (_port == null)
