@@ -1261,7 +1261,7 @@ namespace BELTAVEL.Communications
                             Double mb = 0;
                             Double.TryParse(BytesUsed, NumberStyles.AllowDecimalPoint, 
                                                 CultureInfo.InvariantCulture, out mb);
-                            bytesUsed = (uint)(mb * 1024.0 * 1024);
+                            bytesUsed = (ulong)(mb * 1024.0 * 1024);
 
                             //See if the bytes are include
                             int start = saveMsg.IndexOf("(");
@@ -1296,7 +1296,7 @@ namespace BELTAVEL.Communications
                         Double mb = 0;
                         Double.TryParse(bytesFree, NumberStyles.AllowDecimalPoint,
                                             CultureInfo.InvariantCulture, out mb);
-                        recorderSize = bytesUsed + (uint)(mb * 1024.0 * 1024);
+                        recorderSize = bytesUsed + (ulong)(mb * 1024.0 * 1024);
 
                         //See if the bytes are include
                         int start = save.IndexOf("(");
@@ -1304,8 +1304,8 @@ namespace BELTAVEL.Communications
                         if (start > 0 && end > start)
                         {
                             string byteStr = save.Substring(start + 1, end - start - 1).Trim();
-                            uint byteSize = 0;
-                            uint.TryParse(byteStr, NumberStyles.AllowDecimalPoint, 
+                            ulong byteSize = 0;
+                            ulong.TryParse(byteStr, NumberStyles.AllowDecimalPoint, 
                                                     CultureInfo.InvariantCulture, out byteSize);
                             recorderSize = bytesUsed + byteSize;
                         }
@@ -1490,7 +1490,7 @@ namespace BELTAVEL.Communications
 
                     // Get the string after the last "..."
                     string testResult = result[i].Substring((result[i].LastIndexOf("...") + 3));
-                    tests.Add(testName, testResult);
+                    tests[testName] = testResult;
                     if (!isResult)
                     {
                         bTestsFailed = true;                        
@@ -1502,7 +1502,7 @@ namespace BELTAVEL.Communications
                 if (result[i].Contains("ERR:"))
                 {
                     bTestsFailed = true;
-                    tests.Add(result[i], "ERR:");
+                    tests[result[i]] = "ERR:";
                 }
 
                 if (result[i].StartsWith("GO"))

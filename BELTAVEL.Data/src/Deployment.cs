@@ -360,8 +360,8 @@ namespace BELTAVEL.Data
             }
 
             Setting setting_cell_size = GetSettingById(SettingId.CellSize);
-            double cs = Adcp.CellSize.Default;
-            if (ApplicationInfo.Application == ApplicationType.Waves)
+            double cs = Adcp != null ? Adcp.CellSize.Default : setting_cell_size.Limits.Default;
+            if (Adcp != null && ApplicationInfo.Application == ApplicationType.Waves)
             {
                 switch (Adcp.Id)
                 {
@@ -805,7 +805,7 @@ namespace BELTAVEL.Data
                         int intvl_x100 = (int)(GetSettingById(SettingId.WavesTimeBetweenBursts).Value * 100);
                         int ens_intvl_x100 = (int)Math.Round(ens_intvl * 100);
 
-                        if (ens_intvl_x100 > 0)
+                        if (ens_intvl_x100 > 0 && intvl_x100 > 0)
                         {
                             int div;
                             int div2;

@@ -121,6 +121,7 @@ namespace BELTAVEL.AdvancedControls.Business
                 {
                     _keepRunning = false;
                     Thread.ResetAbort();
+                    return;
                 }
                 catch (Exception e)
                 {
@@ -145,6 +146,7 @@ namespace BELTAVEL.AdvancedControls.Business
                 try
                 {
                     _workerThread.Abort();
+                    _workerThread.Join();
                 }
                 catch (Exception )
                 {

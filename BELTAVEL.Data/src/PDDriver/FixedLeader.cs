@@ -1211,7 +1211,7 @@ namespace BELTAVEL.Data.PDDriver
             get
             {
                 _index = _offset + 50;
-                if (_index + 1 < _size)
+                if (_size >= 52)
                 {
                     return BitConverter.ToInt16(_data, _index);
                 }

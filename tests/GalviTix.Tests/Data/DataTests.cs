@@ -246,10 +246,12 @@ namespace GalviTix.Tests.Data
         {
             PD0Ensemble ensemble = new PD0Ensemble(BuildPd0(1, Velocity(100), 1));
             ensemble.FixedLeader.HeadingAlignment = 12.5;
+            ensemble.FixedLeader.Bandwidth = 1;
 
             var deployment = WorkhorseDeployment(new Options());
             PD0ToDeploymentConverter.PD0ToDeployment(ensemble, ensemble, ensemble, ensemble, deployment);
             Assert.Equal((double)CoordinateType.Instrument, deployment.GetSettingById(SettingId.CoordinateSystem).Value);
+            Assert.Equal(1.0, deployment.GetSettingById(SettingId.Bandwidth).Value);
 
             var processing = new Processing();
             PD0ToProcessingConverter.PD0ToProcessing(ensemble, ensemble, ensemble, processing);
@@ -272,6 +274,21 @@ namespace GalviTix.Tests.Data
 
             Assert.True(deployment.Validator.HasSettingError(SettingId.BurstDuration));
             Assert.False(deployment.Validator.HasSettingError(SettingId.BurstDurationNB));
+        }
+
+        [Fact]
+        public void WavesBurstsWithNoTimeBetweenThemAreAnError()
+        {
+            var options = new Options();
+            var deployment = WorkhorseDeployment(options);
+            deployment.ApplicationInfo = options.GetApplicationByType(ApplicationType.Waves);
+            deployment.GetSettingById(SettingId.Feature_WavesEnabled).Value = 1;
+            deployment.GetSettingById(SettingId.WavesTimeBetweenBursts).Value = 0;
+            deployment.GetSettingById(SettingId.EnsembleInterval).Value = Units.SecondsToDays(600);
+
+            deployment.VerifyBurstInfo();
+
+            Assert.True(deployment.Validator.HasSettingError(SettingId.EnsembleInterval));
         }
     }
 }

@@ -272,6 +272,26 @@ namespace GalviTix.Tests.Program
         }
 
         [Fact]
+        public void ScriptFileSentWhileAnotherRunsTakesItsPlace()
+        {
+            string waiting = Path.Combine(_folder, "wait.txt");
+            string next = Path.Combine(_folder, "next.txt");
+            File.WriteAllLines(waiting, new[] { "$D30" });
+            File.WriteAllLines(next, new[] { "$D0.5", "TS?" });
+            using (var instrument = new InstrumentSimulator())
+            using (var window = new MainWindow())
+            {
+                window.OpenEthernet(instrument.Port);
+                foreach (string script in new[] { waiting, next })
+                {
+                    window.Later(() => Field<ToolStripItem>(window.Main, "sendScriptFileToolStripMenuItem").PerformClick());
+                    AnswerFileDialog(script);
+                }
+                Assert.True(instrument.WaitForLog("command: TS?", 10000), instrument.Log);
+            }
+        }
+
+        [Fact]
         public void PcTimeToAdcpSetsTheInstrumentClock()
         {
             using (var instrument = new InstrumentSimulator())
